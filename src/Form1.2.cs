@@ -7,7 +7,6 @@ using System.Windows.Forms;
 // json object
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using BitMEX;
 using System.Security.Cryptography;
 using System.Windows.Forms.DataVisualization.Charting;
 
@@ -18,19 +17,10 @@ using System.Threading.Tasks;     // Task
 
 using System.Data.SqlClient;
 
-using bybit.net.api;
-using bybit.net.api.ApiServiceImp;
-using bybit.net.api.Models;
 using System.Resources;
 
-using upbit.net.api;
-using upbit.net.api.Models;
-using upbit.net.api.ApiServiceImp;
 
-using CytaLor.helper;
 
-using CytaLor.net;
-using Types = CytaLor.Common.Types;
 
 namespace CytaLor
 {

@@ -6,14 +6,8 @@ using Newtonsoft;
 using Newtonsoft.Json;
 using System.Drawing;
 using CytaLor.backTest;
-using CytaLor.userSet;
-using CytaLor.telegram;
-using CytaLor.metaTrader;
 using System.Media;
 using System.Windows.Forms.DataVisualization.Charting;
-using CytaLor.marketApi.bb;
-using CytaLor.marketApi.bm;
-using CytaLor.misc;
 using CytaLor.marketApi;
 using System.Threading.Tasks;
 
@@ -1093,6 +1087,14 @@ namespace CytaLor
                 return -1;
             }
 
+            return SetPositionListView(InQty);
+        }
+
+        /// <summary>
+        /// Shows GlobalConst.g_Position in row 0 of listView2 for every market's position refresh.
+        /// </summary>
+        private int SetPositionListView(string InQty)
+        {
             // This assumes listView2 already contains row 0 with at least 7 sub-items. Otherwise
             // the indexers throw.
             listView2.Items[0].SubItems[4].Text = GlobalConst.g_Position.leverage.ToString();

@@ -3,12 +3,10 @@ namespace CytaLor
     using System.Net.NetworkInformation;
     using System.Windows.Forms;
     using System.Windows.Forms.DataVisualization.Charting;
-    using NDde.Client;
     using System.Web;
     using Newtonsoft.Json.Linq;
     using Newtonsoft.Json;
     using System.Security.Cryptography;
-    using static CommFunction.CommonFunction;
 
     public partial class Form1 : Form
     {

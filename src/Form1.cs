@@ -3,6 +3,8 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Web;
 using System.Security.Cryptography;
@@ -12,6 +14,353 @@ namespace CytaLor
 {
     public partial class Form1 : Form
     {
+        // 프로그램 추천인 계정 (구매 확인용). 실제 값은 배포 시 넣는다.
+        private const string REFERRER_ACCOUNT = "REFERRER_ACCOUNT_ID";
+        // 텔레그램 봇 토큰. 실제 값은 배포 시 넣는다.
+        private const string TELEGRAM_BOT_TOKEN = "TELEGRAM_BOT_TOKEN";
+
+        int Timer1RunFlag = 0;          // 1 : 오토 트레이딩 실행중
+        int Timer2RunFlag = 0;          // 1 : 백테스트 실행중
+        bool backTestPause = false;     // 백테스트 일시정지
+        backTestControll g_bt;
+
+        public Form1()
+        {
+            // 언어 선택은 프로그램을 다시 열 때 반영된다.
+            if (CommonFunc.GetIniValue("UserInfo", "comLanguage", Application.StartupPath + "\\Setting.INI") == "English")
+            {
+                Str.Culture = new CultureInfo("en");
+            }
+            else
+            {
+                Str.Culture = new CultureInfo("ko-KR");
+            }
+            InitializeComponent();
+        }
+
+        private void Form1_Load(object sender, EventArgs e)
+        {
+            GetUserConfig();
+            InitListView();
+            SetTextLanguage();
+            GetUserConfigPo();
+            GlobalConst.g_LastBatingTime = FileClass.ReadLastBatingFile();
+            g_bt = new backTestControll(this);
+        }
+
+        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            Timer1RunFlag = 0;
+            Timer2RunFlag = 0;
+            SetUserConfig();
+        }
+
+        // 오토 트레이딩 시작/중지.
+        private void button4_Click(object sender, EventArgs e)
+        {
+            if (Timer1RunFlag == 1)
+            {
+                Timer1RunFlag = 0;
+                timer1.Enabled = false;
+                timer3.Enabled = false;
+                button4.BackColor = Color.Gainsboro;
+                EnableFrame(true);
+                return;
+            }
+
+            if (InvaildChkForm() == false)
+            {
+                return;
+            }
+            SetUserConfig();
+            SetMarketApiKey();
+            button6_Click(sender, e);
+
+            // -1 : timer1_Tick 의 첫 호출 표시.
+            GlobalConst.g_LastChkingTime = -1;
+            Timer1RunFlag = 1;
+            timer1.Enabled = true;
+            if (chkTgAlermUse.Checked == true)
+            {
+                GlobalConst.g_TGRunTime = DateTime.Now;
+                timer3.Enabled = true;
+            }
+            button4.BackColor = Color.Tomato;
+            EnableFrame(false);
+        }
+
+        // 선택한 거래소 클라이언트에 API 키 전달.
+        private void SetMarketApiKey()
+        {
+            GlobalConst.g_IsTestNet = chkIsTestNet.Checked ? 1 : 0;
+            if (radMarket1.Checked == true)
+            {
+                marketApi.bitMexApi bitMex = new marketApi.bitMexApi();
+                bitMex.setApiKey(GlobalConst.g_IsTestNet, getApiKey(0), getApiKey(1), 5000);
+            }
+            else if (radMarket2.Checked == true)
+            {
+                marketApi.bybitApi.setApiKey(GlobalConst.g_IsTestNet, getApiKey(0), getApiKey(1));
+            }
+            else if (radMarket3.Checked == true)
+            {
+                marketApi.upbitApi.setApiKey(getApiKey(0), getApiKey(1));
+            }
+        }
+
+        // 정보 갱신 : 지갑과 포지션.
+        private void button6_Click(object sender, EventArgs e)
+        {
+            string ableBalance = "";
+            string totalBalance = "";
+
+            SetMarketApiKey();
+            if (radMarket1.Checked == true)
+            {
+                marketApi.bmApiControll bmApi = new marketApi.bmApiControll();
+                listView2.Items[0].Text = bmApi.GetMyWalletBM().ToString();
+                gainMyPosiontBM(listView2.Items[0].SubItems[3].Text);
+            }
+            else if (radMarket2.Checked == true)
+            {
+                if (marketApi.bybitApi.getWallet(ref ableBalance, ref totalBalance))
+                {
+                    listView2.Items[0].Text = ableBalance;
+                }
+                gainMyPositionBY(listView2.Items[0].SubItems[3].Text);
+            }
+            else if (radMarket3.Checked == true)
+            {
+                if (gainMyPositionUP(listView2.Items[0].SubItems[3].Text, ref ableBalance) != -1)
+                {
+                    listView2.Items[0].Text = string.Format("{0:#,##0}", double.Parse(ableBalance));
+                }
+            }
+        }
+
+        // 1분 주기 확인.
+        private bool RunTimeChk(string inTimeType)
+        {
+            if (inTimeType == "1Min")
+            {
+                return DateTime.Compare(DateTime.Now, GlobalConst.g_1MinTime.AddMinutes(1)) >= 0;
+            }
+            return false;
+        }
+
+        private void InputTime(string inTimeType)
+        {
+            if (inTimeType == "1Min")
+            {
+                GlobalConst.g_1MinTime = DateTime.Now;
+            }
+        }
+
+        // 바이비트 포지션 조회. 반환값은 gainMyPosiontBM 과 같다.
+        private int gainMyPositionBY(string InQty)
+        {
+            if (marketApi.bybitApi.getPosition() == false)
+            {
+                return -1;
+            }
+            return SetPositionListView(InQty);
+        }
+
+        // 업비트 보유 현황 조회. lastPos 에 원화 잔고.
+        private int gainMyPositionUP(string InQty, ref string lastPos)
+        {
+            if (marketApi.upbitApi.getPosition(ref lastPos) == false)
+            {
+                return -1;
+            }
+            return SetPositionListView(InQty);
+        }
+
+        /// <summary>
+        /// Purchase check: the account must have been opened with the program's referrer.
+        /// </summary>
+        private bool ReferrerAccountChk(string inMarket)
+        {
+            string referrer = "";
+            string permision = "";
+
+            if (inMarket == "bitmex")
+            {
+                marketApi.bmApiControll bmApi = new marketApi.bmApiControll();
+                referrer = bmApi.GetReferrerAccount();
+            }
+            else if (inMarket == "bybit")
+            {
+                if (marketApi.bybitApi.getPermisionAndReferrer(ref permision, ref referrer) == false)
+                {
+                    return false;
+                }
+            }
+            return referrer != "" && referrer == REFERRER_ACCOUNT;
+        }
+
+        /// <summary>
+        /// Sends msg to the chat in txtTelegramId. button11 hands its text URL-encoded, so the
+        /// text is decoded first and then encoded once as a whole.
+        /// </summary>
+        public void SendMessageTg(string botName, string msg)
+        {
+            if (txtTelegramId.Text == "")
+            {
+                return;
+            }
+            string text = HttpUtility.UrlDecode(msg);
+            if (botName != "")
+            {
+                text = "[" + botName + "] " + text;
+            }
+            WinHttp winHttp = new WinHttp();
+            winHttp.WinHttp_getGET("https://api.telegram.org/bot" + TELEGRAM_BOT_TOKEN + "/sendMessage?chat_id=" + txtTelegramId.Text + "&text=" + HttpUtility.UrlEncode(text));
+        }
+
+        // 로그 삭제
+        private void button8_Click(object sender, EventArgs e)
+        {
+            listView3.Items.Clear();
+        }
+
+        // 언어 저장. 다음 실행 때 반영.
+        private void comLanguage_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            CommonFunc.SetIniValue("UserInfo", "comLanguage", comLanguage.Text, Application.StartupPath + "\\Setting.INI");
+        }
+
+        private void radioStrategy1_CheckedChanged(object sender, EventArgs e)
+        {
+            groupBox4.Enabled = radioStrategy1.Checked;
+            groupBox5.Enabled = !radioStrategy1.Checked;
+        }
+
+        private void radioEnterTime1_CheckedChanged(object sender, EventArgs e)
+        {
+            txtEnTimeInterval.Enabled = !radioEnterTime1.Checked;
+        }
+
+        // 비트맥스는 자체 신호만 사용. 업비트는 원화 단위.
+        private void radMarket_CheckedChanged(object sender, EventArgs e)
+        {
+            radSignal2.Enabled = !radMarket1.Checked;
+            string unit = radMarket3.Checked ? Str.KRW : "USD";
+            lblQtyType1.Text = unit;
+            lblQtyType2.Text = unit;
+            label33.Text = unit;
+            label15.Text = unit;
+        }
+
+        // 백테스트 시작/중지.
+        private void button2_Click(object sender, EventArgs e)
+        {
+            DataTable outDt = null;
+            DataTable outDtLow = null;
+            DataTable outDtOsci = null;
+            int nRes = 0;
+            int stoplossType = 0;
+
+            if (Timer2RunFlag == 1)
+            {
+                BackTestStop();
+                return;
+            }
+
+            if (radStoplossPType2.Checked == true)
+            {
+                stoplossType = 1;
+            }
+            else if (radStoplossPType3.Checked == true)
+            {
+                stoplossType = 2;
+            }
+
+            // 종료 시각은 timer2_Tick 과 같이 구한다. 지표 계산용으로 시작일 이전 봉부터 받는다.
+            DateTime sTime = DateTime.Parse(txtSTime.Text);
+            DateTime eTime = backTestControll.getEndCurrentTime(comTimeType.Text, DateTime.Parse(txtETime.Text).AddHours(23).AddMinutes(59));
+            DateTime fetchTime = CommonFunc.getStartEndDate(0, comTimeType.Text, int.Parse(txtPd.Text), sTime, sTime);
+
+            listView1.Items.Clear();
+            SetInfoDisplay(txtBtStartBit.Text, "0 %", "0", "0");
+            backTestControll.setInitBackTest(double.Parse(txtBtStartBit.Text), double.Parse(txtBtFee.Text), radlvgType1.Checked ? 0 : 1,
+                                             int.Parse(txtLeverageBuy.Text), int.Parse(txtLeverageSell.Text), radQtyType1.Checked ? 0 : 1,
+                                             gettxtBuyQty(), int.Parse(txtSellQty.Text), chkStoploss.Checked ? 1 : 0, stoplossType, double.Parse(txtStoplossValue.Text));
+
+            button2.BackColor = Color.Tomato;
+            comLanguage.Enabled = false;
+            if (radioStrategy1.Checked == true)
+            {
+                nRes = StProcess2(1, fetchTime, eTime, sTime, ref outDt, ref outDtLow);
+            }
+            else
+            {
+                nRes = WtProcess2(1, fetchTime, eTime, sTime, ref outDt, ref outDtOsci, ref outDtLow);
+            }
+            if (nRes == 0 || outDt == null || outDt.Rows.Count == 0)
+            {
+                BackTestStop();
+                MessageBox.Show(Str.BTBacktestError1);
+                return;
+            }
+
+            backTestControll.g_Table = outDt;
+            backTestControll.g_TableLow = outDtLow;
+            backTestControll.g_TableOsci = outDtOsci;
+            backTestControll.g_Dv = new DataView(outDt, "", "DateTime", DataViewRowState.CurrentRows);
+            backTestControll.g_DvLow = new DataView(outDtLow, "", "DateTime", DataViewRowState.CurrentRows);
+            backTestControll.setStartCurrentTime(comTimeType.Text, ref sTime);
+
+            progressBar1.Minimum = 0;
+            progressBar1.Maximum = Math.Max(1, (int)((eTime - sTime).TotalMinutes / CommonFunc.GetTimeTypeMinutes(comTimeType.Text)));
+            progressBar1.Step = 1;
+            progressBar1.Value = 0;
+
+            backTestPause = false;
+            button12.Enabled = true;
+            Timer2RunFlag = 1;
+            timer2.Enabled = true;
+        }
+
+        // 백테스트 일시정지/재개.
+        private void button12_Click(object sender, EventArgs e)
+        {
+            if (Timer2RunFlag == 0)
+            {
+                return;
+            }
+            backTestPause = !backTestPause;
+            button12.Text = backTestPause ? Str.Start : Str.BTPause;
+        }
+
+        public void SetInfoDisplay(string balance, string gainPer, string victoryUp, string victoryDown)
+        {
+            lblCurrbit.Text = balance;
+            lblTotalgainPer.Text = gainPer;
+            lblVictoryUp.Text = victoryUp;
+            lblVictoryDown.Text = victoryDown;
+        }
+
+        // 백테스트 설정값 (엑셀 저장용)
+        private string getUserConfigSaveFile()
+        {
+            string market = radMarket1.Checked ? "BitMEX" : (radMarket2.Checked ? "Bybit" : "Upbit");
+            string strategy = radioStrategy1.Checked ? Str.Strategy1 + "\t" + txtFactor.Text + "\t" + txtPd.Text
+                                                     : Str.Strategy2 + "\t" + txtWTCl.Text + "\t" + txtWTAl.Text + "\t" + txtOciLen.Text + "\t" + txtOciObOs.Text;
+            string[] lines = {
+                "\t" + Str.market + "\t" + market,
+                "\t" + Str.Term + "\t" + txtSTime.Text + "\t" + txtETime.Text + "\t" + comTimeType.Text,
+                "\t" + strategy,
+                "\t" + Str.Qtysetting + "\t" + (radQtyType1.Checked ? Str.Fix : Str.Percent) + "\t" + txtBuyQty.Text + "\t" + txtSellQty.Text,
+                "\t" + Str.LeverageSetting + "\t" + (radlvgType1.Checked ? Str.LeveIoslation : Str.LeveIosCross) + "\t" + txtLeverageBuy.Text + "\t" + txtLeverageSell.Text,
+                "\t" + Str.StoplossSetting + "\t" + (chkStoploss.Checked ? txtStoplossValue.Text : "-"),
+                "\t" + Str.PartialProfitSetting + "\t" + (radioStrategy1.Checked ? (chkSTProfitUse.Checked ? txtStProfitPrice.Text + "\t" + txtStProfitQty.Text : "-")
+                                                                                : (chkWTProfitUse.Checked ? txtProfitPrice.Text + "\t" + txtProfitQty.Text : "-")),
+                "\t" + Str.Fee + "\t" + txtBtFee.Text
+            };
+            return string.Join("\r\n", lines);
+        }
+
         // 손절 설정 적용.
         private void button9_Click(object sender, EventArgs e)
         {

@@ -8,6 +8,13 @@ namespace CytaLor
     /// </summary>
     class GlobalConst
     {
+        // 마켓 번호 (BatingClear 는 숫자로 비교)
+        public const int _Market_BitMex = 0;
+        public const int _Market_ByBit = 1;
+        public const int _Market_Upbit = 2;
+        public const string _S_Buy = "Buy";
+        public const string _S_Sell = "Sell";
+
         /// <summary>
         /// MYPOSITION is a struct, so copying g_Position into a local and editing the local leaves
         /// this field unchanged.

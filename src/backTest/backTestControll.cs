@@ -3,8 +3,6 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Windows.Forms;
-using static CytaLor.BitMEX.candle;
-using static CytaLor.BitMEX.position;
 
 namespace CytaLor.backTest
 {
