@@ -12,9 +12,20 @@ namespace Exchange
 
         public static long Now => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
-        // 분 단위 가격 : 여러 주기의 파동 + 시드 잡음
+        /// <summary>
+        /// USD price at a time in seconds; the waves below unless a test sets its own curve.
+        /// </summary>
+        public static Func<long, double> Curve = Waves;
+
         private static double MinutePrice(long minute)
         {
+            return Curve(minute * 60);
+        }
+
+        // 여러 주기의 파동 + 분 단위 시드 잡음
+        private static double Waves(long seconds)
+        {
+            long minute = seconds / 60;
             double t = minute * 60.0;
             double wave = 0.12 * Math.Sin(2 * Math.PI * t / (30 * 86400)) + 0.05 * Math.Sin(2 * Math.PI * t / (5 * 86400) + 1)
                         + 0.015 * Math.Sin(2 * Math.PI * t / 86400 + 2) + 0.005 * Math.Sin(2 * Math.PI * t / 14400 + 3)

@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Exchange;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CytaLor.Tests
+{
+    /// <summary>
+    /// Shared test setup: one stand-in exchange server on a free port with WINHTTP_REDIRECT
+    /// pointing at it, and a Form1 made as the program makes it, from the Setting.INI the test wrote.
+    /// </summary>
+    static class TestEnv
+    {
+        private static StandInServer _server;
+
+        public static StandInServer Server
+        {
+            get
+            {
+                if (_server == null)
+                {
+                    _server = new StandInServer();
+                    _server.Start(0);
+                    Environment.SetEnvironmentVariable("WINHTTP_REDIRECT", "http://127.0.0.1:" + _server.Port);
+                }
+                return _server;
+            }
+        }
+
+        public static string SettingPath => Path.Combine(Application.StartupPath, "Setting.INI");
+
+        // Setting.INI 를 새로 쓰고 폼을 연다.
+        public static Form1 OpenForm(params string[] settings)
+        {
+            File.Delete(SettingPath);
+            File.Delete(Path.Combine(Application.StartupPath, "PositionInfo.INI"));
+            File.Delete("LastBating.txt");
+            foreach (string setting in settings)
+            {
+                string[] kv = setting.Split(new[] { '=' }, 2);
+                CommonFunc.SetIniValue("UserInfo", kv[0], kv[1], SettingPath);
+            }
+            Form1 form = new Form1();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        // 폼의 private 메서드 호출 (타이머, 버튼 처리기).
+        public static object Call(object target, string name, params object[] args)
+        {
+            return target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).Invoke(target, args);
+        }
+    }
+}
