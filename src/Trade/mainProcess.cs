@@ -97,8 +97,9 @@ namespace CytaLor.Trade
                         _frm.InputListView3(Str.mainProcessError11 + "-" + retMsg);
                         _frm.SendMessageTg(_frm.txtTgBotname.Text, Str.mainProcessError11 + "-" + retMsg);
                     }
-                    GlobalConst.g_PositionEnterInfo.osciValue = 100;
-                    _frm.SetUserConfigPo();
+                    // The position is read again after the partial close, so a later close
+                    // sells what is left and not the size before it.
+                    setPosiInfoSave(nMarket, 100);
                 }
             }
 

@@ -49,9 +49,11 @@ namespace Exchange
         public int Status = 200;
         public string Body;
 
+        // 거래소 응답처럼 공백 없는 JSON, 정수 값은 ".0" 없이.
         public Reply(string body, int status = 200)
         {
-            Body = body;
+            body = Newtonsoft.Json.Linq.JToken.Parse(body).ToString(Newtonsoft.Json.Formatting.None);
+            Body = System.Text.RegularExpressions.Regex.Replace(body, @"(?<=[:\[,]-?\d+)\.0(?=[,}\]])", "");
             Status = status;
         }
     }

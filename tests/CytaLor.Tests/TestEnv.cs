@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Exchange;
@@ -48,6 +49,33 @@ namespace CytaLor.Tests
             form.Show();
             Application.DoEvents();
             return form;
+        }
+
+        public static readonly System.Collections.Generic.List<string> MessageBoxes = new System.Collections.Generic.List<string>();
+        private static Timer _messageBoxCloser;
+
+        /// <summary>
+        /// Answers every message box with OK as soon as it opens, keeping its text in MessageBoxes,
+        /// so code paths that show one run on without a person.
+        /// </summary>
+        public static void AnswerMessageBoxes()
+        {
+            MessageBoxes.Clear();
+            if (_messageBoxCloser != null)
+            {
+                return;
+            }
+            _messageBoxCloser = new Timer { Interval = 50 };
+            _messageBoxCloser.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    MessageBoxes.Add(text != null ? (string)text.GetValue(box) : box.Text);
+                    box.DialogResult = DialogResult.OK;
+                }
+            };
+            _messageBoxCloser.Start();
         }
 
         // 폼의 private 메서드 호출 (타이머, 버튼 처리기).
