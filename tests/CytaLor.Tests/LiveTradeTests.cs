@@ -1,50 +1,92 @@
 using System;
 using System.Linq;
-using System.Threading;
+using CytaLor.Trade;
 using Exchange;
 using Xunit;
 
 namespace CytaLor.Tests
 {
-    public class LiveTradeTests : IDisposable
+    /// <summary>
+    /// The auto trading loop on Bybit's testnet against the stand-in exchange.
+    /// </summary>
+    public class LiveTradeTests
     {
-        /// <summary>
-        /// Sets the stand-in's prices to fall 100 USD a bar until one minute into the last closed
-        /// bar and then jump by jump, so the trend turns on that bar; returns the bar's start.
-        /// </summary>
-        public static long TurnOnLastClosedBar(int minutes, double jump)
+        private static Form1 StartBybit(params string[] settings)
         {
-            long step = minutes * 60L;
-            if (step - Prices.Now % step < 30)
-            {
-                Thread.Sleep(31000);
-            }
-            long turn = Prices.Now / step * step - step;
-            Prices.Curve = t => t < turn + 60 ? 30000 + (turn - t) * 100.0 / step : 30000 + jump;
-            return turn;
+            Form1 form = TestEnv.OpenForm(new[] { "MarketType=1", "chkIsTestNet=1", "txtApiId=bybit-test-key", "txtApiKey=bybit-test-secret",
+                                                  "comTimeType=1Hour", "txtTelegramId=777" }.Concat(settings).ToArray());
+            TestEnv.Call(form, "button4_Click", null, EventArgs.Empty);
+            return form;
         }
 
-        public void Dispose()
+        private static void Tick(Form1 form)
         {
-            Prices.Curve = t => 30000 + 1000 * Math.Sin(t / 36000.0);
+            GlobalConst.g_LastChkingTime = -1;
+            TestEnv.Call(form, "timer1_Tick", null, EventArgs.Empty);
         }
 
         [Fact]
         public void SignalLoopOnTestnetEntersAndPlacesStopLoss()
         {
-            StandInServer server = TestEnv.Server;
-            TurnOnLastClosedBar(60, 3000);
-            Form1 form = TestEnv.OpenForm("MarketType=1", "chkIsTestNet=1", "txtApiId=bybit-test-key", "txtApiKey=bybit-test-secret",
-                                          "comTimeType=1Hour", "txtTelegramId=777");
-            TestEnv.Call(form, "button4_Click", null, EventArgs.Empty);
+            StandInServer server = TestEnv.NewServer();
+            TestEnv.TurnOnLastClosedBar(60, 3000);
+            Form1 form = StartBybit();
+            Assert.False(form.groupBox1.Enabled);
             TestEnv.Call(form, "timer1_Tick", null, EventArgs.Empty);
 
-            foreach (System.Windows.Forms.ListViewItem item in form.listView3.Items) Console.WriteLine("LOG " + item.Text);
-            foreach (string m in server.TelegramMessages) Console.WriteLine("TG " + m);
-            Assert.True(server.Bybit.Account.Size > 0);
+            // 잔고 1 BTC 의 20% x 레버리지 9 만큼 롱 진입, 청산가 + 50 에 손절.
+            Assert.Equal((int)(33000 * 1.0 * 9 * 0.2), server.Bybit.Account.Size);
             Assert.Equal(9, server.Bybit.Account.Leverage);
-            Assert.Single(server.Bybit.Account.Orders.Where(o => o["stop_px"] != null));
+            Assert.Equal(server.Bybit.Account.LiqPrice + 50, (double)server.Bybit.Account.Orders.Single()["stop_px"]);
+            Assert.Contains(form.listView3.Items.Cast<System.Windows.Forms.ListViewItem>(), i => i.Text.StartsWith(Str.mainProcessError5 + "-(Buy,33000"));
+            Assert.Contains(server.TelegramMessages, m => m.Contains(Str.mainProcessError7));
+
             TestEnv.Call(form, "button4_Click", null, EventArgs.Empty);
+            Assert.True(form.groupBox1.Enabled);
+            form.Close();
+        }
+
+        [Fact]
+        public void OppositeSignalClosesAndSameBarIsNotEnteredAgain()
+        {
+            StandInServer server = TestEnv.NewServer();
+            TestEnv.TurnOnLastClosedBar(60, 3000);
+            Form1 form = StartBybit("chkStoploss=0");
+            Tick(form);
+            Assert.True(server.Bybit.Account.Size > 0);
+
+            // 같은 방향 신호 : 포지션 유지.
+            double size = server.Bybit.Account.Size;
+            Tick(form);
+            Assert.Equal(size, server.Bybit.Account.Size);
+
+            // 반대 신호 : 정리. 같은 봉에서는 다시 진입하지 않는다.
+            TestEnv.TurnOnLastClosedBar(60, -3000);
+            Tick(form);
+            Assert.Equal(0, server.Bybit.Account.Size);
+            TestEnv.Call(form, "button4_Click", null, EventArgs.Empty);
+            form.Close();
+        }
+
+        [Fact]
+        public void StartRefusesBadInputAndLeverageOutOfRange()
+        {
+            TestEnv.NewServer();
+            TestEnv.AnswerMessageBoxes();
+            Form1 form = TestEnv.OpenForm("MarketType=1", "chkIsTestNet=1");
+            TestEnv.Call(form, "button4_Click", null, EventArgs.Empty);
+            form.txtApiId.Text = "bybit-test-key";
+            form.txtApiKey.Text = "bybit-test-secret";
+            form.comTimeType.Text = "5Min";
+            form.radioEnterTime3.Checked = true;
+            TestEnv.Call(form, "button4_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { Str.mainError4, Str.mainError5 }, TestEnv.MessageBoxes);
+            Assert.True(form.groupBox1.Enabled);
+
+            string log = "";
+            int newLeve = -1;
+            Assert.False(new Leverage().setLeverage(1, 10, 100, ref newLeve, ref log));
+            Assert.Equal(Str.mainProcessError16, log);
             form.Close();
         }
     }

@@ -16,20 +16,32 @@ namespace CytaLor.Tests
     /// </summary>
     static class TestEnv
     {
-        private static StandInServer _server;
-
-        public static StandInServer Server
+        /// <summary>
+        /// A fresh stand-in exchange server on a free port, with WINHTTP_REDIRECT pointing at it,
+        /// and the default wave prices.
+        /// </summary>
+        public static StandInServer NewServer()
         {
-            get
+            StandInServer server = new StandInServer();
+            server.Start(0);
+            Environment.SetEnvironmentVariable("WINHTTP_REDIRECT", "http://127.0.0.1:" + server.Port);
+            Prices.Curve = t => 30000 + 1000 * Math.Sin(t / 36000.0);
+            return server;
+        }
+
+        /// <summary>
+        /// Sets the stand-in's prices to move 100 USD a bar against the jump until one minute into
+        /// the last closed bar of the timeframe and then jump, so the trend turns on that bar.
+        /// </summary>
+        public static void TurnOnLastClosedBar(int minutes, double jump)
+        {
+            long step = minutes * 60L;
+            if (step - Prices.Now % step < 30)
             {
-                if (_server == null)
-                {
-                    _server = new StandInServer();
-                    _server.Start(0);
-                    Environment.SetEnvironmentVariable("WINHTTP_REDIRECT", "http://127.0.0.1:" + _server.Port);
-                }
-                return _server;
+                System.Threading.Thread.Sleep(31000);
             }
+            long turn = Prices.Now / step * step - step;
+            Prices.Curve = t => t < turn + 60 ? 30000 + Math.Sign(jump) * (turn - t) * 100.0 / step : 30000 + jump;
         }
 
         public static string SettingPath => Path.Combine(Application.StartupPath, "Setting.INI");
