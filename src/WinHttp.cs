@@ -78,14 +78,16 @@ namespace CytaLor
                 StringBuilder result = new StringBuilder();
                 for (long start = from; start <= to; start += 200L * minutes * 60)
                 {
-                    string ret = WinHttp_getGET(host + "/v2/public/kline/list?symbol=" + InCoinName + "USD&interval=" + resolution + "&from=" + start + "&limit=200");
+                    long limit = Math.Min(200, (to - start) / (minutes * 60) + 1);
+                    string ret = WinHttp_getGET(host + "/v2/public/kline/list?symbol=" + InCoinName + "USD&interval=" + resolution + "&from=" + start + "&limit=" + limit);
                     if (ret.IndexOf("\"ret_code\":0") == -1)
                     {
                         return ret;
                     }
                     result.Append(ret);
                 }
-                return result.ToString();
+                // 봉이 없으면 다른 거래소처럼 no_data 로 알린다.
+                return result.ToString().IndexOf("start_at") == -1 ? "no_data" : result.ToString();
             }
             return "";
         }
