@@ -583,7 +583,7 @@ namespace CytaLor.backTest
                 else
                     frm.SetListView1("stoploss", stoplossResultPrice.ToString(), smultRate.ToString(), calcToal.ToString(), inTime.ToString(), g_PositionBT.leverageSell);
 
-                double prefit = Calc.getTotalgainPer(1, calcToal);
+                double prefit = Calc.getTotalgainPer(double.Parse(frm.txtBtStartBit.Text), calcToal);
 
                 // The display shows victoryDown + 1 because the counter is only increased further
                 // down in this method.

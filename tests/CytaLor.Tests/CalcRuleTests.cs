@@ -16,12 +16,7 @@ namespace CytaLor.Tests
         // 10:00 봉 (시가 10000, 고가 10300, 저가 9700) 과 11:00 봉.
         private static void LoadBars()
         {
-            DataTable dt = new DataTable();
-            dt.Columns.Add("DateTime", typeof(DateTime));
-            dt.Columns.Add("openPrice");
-            dt.Columns.Add("closePrice");
-            dt.Columns.Add("highPrice");
-            dt.Columns.Add("lowPrice");
+            DataTable dt = TestEnv.CandleTable();
             dt.Rows.Add(Bar1, "10000", "10000", "10300", "9700");
             dt.Rows.Add(Bar1.AddHours(1), "10000", "10000", "10000", "10000");
             backTestControll.g_Table = dt;
@@ -34,7 +29,7 @@ namespace CytaLor.Tests
         // setInitBackTest 가 g_Table 을 비우므로 LoadBars 보다 먼저 부른다.
         private static backTestControll.MYPOSITIONBACKTEST Position(double qty, int stoplossType, double stopValue)
         {
-            backTestControll.setInitBackTest(1, 0.075, 0, 10, 10, 1, 25, 25, 1, stoplossType, stopValue);
+            backTestControll.setInitBackTest(2, 0.075, 0, 10, 10, 1, 25, 25, 1, stoplossType, stopValue);
             backTestControll.MYPOSITIONBACKTEST position = backTestControll.g_PositionBT;
             position.EnterMargin = true;
             position.avgEntryPrice = 10000;
@@ -51,6 +46,7 @@ namespace CytaLor.Tests
         public void StopLossIsBookedAtTwoPercentOfTheStake(double qty, int stoplossType, double stopValue, string stopPrice)
         {
             Form1 form = TestEnv.OpenForm();
+            form.txtBtStartBit.Text = "2";
             backTestControll.g_PositionBT = Position(qty, stoplossType, stopValue);
             LoadBars();
 
@@ -58,8 +54,9 @@ namespace CytaLor.Tests
 
             Assert.Equal(2, ret);
             var row = form.listView1.Items[0].SubItems;
-            Assert.Equal(new[] { "stoploss", stopPrice, "-2", "0.998" }, new[] { row[1].Text, row[3].Text, row[4].Text, row[5].Text });
-            Assert.Equal(0.998, backTestControll.g_PositionBT.totalBit, 6);
+            Assert.Equal(new[] { "stoploss", stopPrice, "-2", "1.998" }, new[] { row[1].Text, row[3].Text, row[4].Text, row[5].Text });
+            Assert.Equal(1.998, backTestControll.g_PositionBT.totalBit, 6);
+            Assert.Equal("-0.1 %", form.lblTotalgainPer.Text);
             Assert.Equal("1", form.lblVictoryDown.Text);
             form.Close();
         }
@@ -77,7 +74,7 @@ namespace CytaLor.Tests
             Assert.Equal(700, position.currentQty);
             Assert.Equal(2.0, position.partProfitRate);
             Assert.Equal(10200, position.partProfitPrice);
-            Assert.Equal(1.0006, position.totalBit, 6);
+            Assert.Equal(2.0006, position.totalBit, 6);
             Assert.Equal(0.07, position.enterBit, 6);
             Assert.Equal(0, profit.StProfitState(ref position, "1Hour", backTestControll.g_Table, Bar1.AddHours(1), 200, 30));
         }

@@ -10,12 +10,7 @@ namespace CytaLor.Tests
         // DataSort.InputDataTable 과 같은 열의 캔들 표. prices 는 봉의 중간 가격.
         private static DataTable Candles(double[] prices, bool falling)
         {
-            DataTable dt = new DataTable();
-            dt.Columns.Add("DateTime", typeof(DateTime));
-            dt.Columns.Add("openPrice");
-            dt.Columns.Add("closePrice");
-            dt.Columns.Add("highPrice");
-            dt.Columns.Add("lowPrice");
+            DataTable dt = TestEnv.CandleTable();
             for (int i = 0; i < prices.Length; i++)
             {
                 double p = prices[i], d = falling ? 25 : -25;

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -88,6 +89,18 @@ namespace CytaLor.Tests
                 }
             };
             _messageBoxCloser.Start();
+        }
+
+        // DataSort.InputDataTable 과 같은 열의 빈 캔들 표.
+        public static DataTable CandleTable()
+        {
+            DataTable dt = new DataTable();
+            dt.Columns.Add("DateTime", typeof(DateTime));
+            dt.Columns.Add("openPrice");
+            dt.Columns.Add("closePrice");
+            dt.Columns.Add("highPrice");
+            dt.Columns.Add("lowPrice");
+            return dt;
         }
 
         // 폼의 private 메서드 호출 (타이머, 버튼 처리기).
