@@ -47,11 +47,11 @@ namespace CytaLor.Tests
         }
 
         [Fact]
-        public void OppositeSignalClosesAndSameBarIsNotEnteredAgain()
+        public void OppositeSignalClosesWhatTheOscillatorLeftAndSameBarIsNotEnteredAgain()
         {
             StandInServer server = TestEnv.NewServer();
             TestEnv.TurnOnLastClosedBar(60, 3000);
-            Form1 form = StartBybit("chkStoploss=0");
+            Form1 form = StartBybit("chkStoploss=0", "radioStrategy=1", "chkWTProfitUse=1", "radStg2ProfitType=0");
             Tick(form);
             Assert.True(server.Bybit.Account.Size > 0);
 
@@ -60,9 +60,10 @@ namespace CytaLor.Tests
             Tick(form);
             Assert.Equal(size, server.Bybit.Account.Size);
 
-            // 반대 신호 : 정리. 같은 봉에서는 다시 진입하지 않는다.
+            // 급락 : 오실레이터 익절 후 반대 신호로 남은 수량 정리. 같은 봉에서는 다시 진입하지 않는다.
             TestEnv.TurnOnLastClosedBar(60, -3000);
             Tick(form);
+            Assert.Contains(form.listView3.Items.Cast<System.Windows.Forms.ListViewItem>(), i => i.Text.StartsWith(Str.mainProcessError11));
             Assert.Equal(0, server.Bybit.Account.Size);
             TestEnv.Call(form, "button4_Click", null, EventArgs.Empty);
             form.Close();
