@@ -37,9 +37,10 @@ namespace CytaLor.Tests
         public static void TurnOnLastClosedBar(int minutes, double jump)
         {
             long step = minutes * 60L;
-            if (step - Prices.Now % step < 30)
+            // 테스트가 끝나기 전에 봉이 바뀌지 않도록, 봉 끝 3분 전이면 다음 봉까지 기다린다.
+            if (step - Prices.Now % step < 180)
             {
-                System.Threading.Thread.Sleep(31000);
+                System.Threading.Thread.Sleep((int)(step - Prices.Now % step + 5) * 1000);
             }
             long turn = Prices.Now / step * step - step;
             Prices.Curve = t => t < turn + 60 ? 30000 + Math.Sign(jump) * (turn - t) * 100.0 / step : 30000 + jump;
