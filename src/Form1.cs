@@ -73,7 +73,7 @@ namespace CytaLor
                 return;
             }
             SetUserConfig();
-            SetMarketApiKey();
+            // 정보 갱신이 API 키를 클라이언트에 넘기고 지갑, 포지션을 보여준다.
             button6_Click(sender, e);
 
             // -1 : timer1_Tick 의 첫 호출 표시.
@@ -297,7 +297,7 @@ namespace CytaLor
             {
                 nRes = WtProcess2(1, fetchTime, eTime, sTime, ref outDt, ref outDtOsci, ref outDtLow);
             }
-            if (nRes == 0 || outDt == null || outDt.Rows.Count == 0)
+            if (nRes == 0 || outDt.Rows.Count == 0)
             {
                 BackTestStop();
                 MessageBox.Show(Str.BTBacktestError1);
