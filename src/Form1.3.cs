@@ -1106,9 +1106,10 @@ namespace CytaLor
             {
 
                 listView2.Items[0].SubItems[1].Text = Str.mainText1;
-                // A negative currentQty is shown as a short position in red and a positive one as
-                // a long position in blue. The quantity is shown without its sign.
-                if (GlobalConst.g_Position.currentQty < 0)
+                // A negative currentQty (BitMEX) or a Sell side (Bybit's size has no sign) is shown as
+                // a short position in red and a positive one as a long position in blue. The quantity
+                // is shown without its sign.
+                if (GlobalConst.g_Position.currentQty < 0 || GlobalConst.g_Position.Side == GlobalConst._S_Sell)
                 {
                     listView2.Items[0].UseItemStyleForSubItems = false;
                     listView2.Items[0].SubItems[2].Text = Str.mainText3;

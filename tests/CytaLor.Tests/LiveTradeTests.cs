@@ -70,6 +70,25 @@ namespace CytaLor.Tests
         }
 
         [Fact]
+        public void BybitShortShowsAsShortInRedAfterRefresh()
+        {
+            // 바이비트는 size 를 부호 없이, 방향을 side 로 준다.
+            StandInServer server = TestEnv.NewServer();
+            TestEnv.TurnOnLastClosedBar(60, -3000);
+            Form1 form = StartBybit();
+            Tick(form);
+            Assert.True(server.Bybit.Account.Size < 0);
+
+            TestEnv.Call(form, "button6_Click", null, EventArgs.Empty);
+            System.Windows.Forms.ListViewItem row = form.listView2.Items[0];
+            Assert.Equal(Str.mainText3, row.SubItems[2].Text);
+            Assert.Equal(System.Drawing.Color.Red, row.SubItems[2].ForeColor);
+            Assert.Equal((-server.Bybit.Account.Size).ToString(), row.SubItems[3].Text);
+            TestEnv.Call(form, "button4_Click", null, EventArgs.Empty);
+            form.Close();
+        }
+
+        [Fact]
         public void StartRefusesBadInputAndLeverageOutOfRange()
         {
             TestEnv.NewServer();
