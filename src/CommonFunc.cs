@@ -5,6 +5,7 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
 
 namespace CytaLor
 {
@@ -235,6 +236,15 @@ namespace CytaLor
                 end = tData.Length;
             }
             return tData.Substring(start, end - start).Trim();
+        }
+
+        /// <summary>
+        /// A JSON number, or a number sent as a string (Upbit), read with the invariant culture;
+        /// 0 when missing or null.
+        /// </summary>
+        public static double ToDouble(JToken value)
+        {
+            return value == null || value.Type == JTokenType.Null ? 0 : (double)value;
         }
     }
 }

@@ -29,9 +29,9 @@ namespace CytaLor.marketApi
                 GlobalConst.MYORDERLIST row = new GlobalConst.MYORDERLIST();
                 row.OrderID = (string)order["orderID"];
                 row.OrderType = (string)order["side"];
-                row.OrderQty = ToDouble(order["orderQty"]);
-                row.OrderPrice = ToDouble(order["price"]);
-                row.stopPx = ToDouble(order["stopPx"]);
+                row.OrderQty = CommonFunc.ToDouble(order["orderQty"]);
+                row.OrderPrice = CommonFunc.ToDouble(order["price"]);
+                row.stopPx = CommonFunc.ToDouble(order["stopPx"]);
                 row.text = (string)order["text"] ?? "";
                 row.InputTime = DateTime.Now;
                 outList.Add(row);
@@ -65,10 +65,10 @@ namespace CytaLor.marketApi
                 return 0;
             }
             JToken pos = positions.Count > 0 ? positions[0] : new JObject();
-            GlobalConst.g_Position.currentQty = ToDouble(pos["currentQty"]);
-            GlobalConst.g_Position.avgEntryPrice = ToDouble(pos["avgEntryPrice"]);
-            GlobalConst.g_Position.marginCallPrice = ToDouble(pos["marginCallPrice"]);
-            GlobalConst.g_Position.leverage = (int)ToDouble(pos["leverage"]);
+            GlobalConst.g_Position.currentQty = CommonFunc.ToDouble(pos["currentQty"]);
+            GlobalConst.g_Position.avgEntryPrice = CommonFunc.ToDouble(pos["avgEntryPrice"]);
+            GlobalConst.g_Position.marginCallPrice = CommonFunc.ToDouble(pos["marginCallPrice"]);
+            GlobalConst.g_Position.leverage = (int)CommonFunc.ToDouble(pos["leverage"]);
             GlobalConst.g_Position.Side = GlobalConst.g_Position.currentQty > 0 ? GlobalConst._S_Buy : GlobalConst.g_Position.currentQty < 0 ? GlobalConst._S_Sell : "";
             GlobalConst.g_Position.EnterMargin = GlobalConst.g_Position.currentQty != 0;
             GlobalConst.g_Position.InputTime = DateTime.Now;
@@ -80,7 +80,7 @@ namespace CytaLor.marketApi
         {
             try
             {
-                return ToDouble(JObject.Parse(_api.Query("GET", "/user/margin", "currency=XBt"))["walletBalance"]) / 100000000;
+                return CommonFunc.ToDouble(JObject.Parse(_api.Query("GET", "/user/margin", "currency=XBt"))["walletBalance"]) / 100000000;
             }
             catch (Exception)
             {
@@ -130,7 +130,7 @@ namespace CytaLor.marketApi
                 JObject pos = JObject.Parse(ret);
                 if (pos["error"] == null)
                 {
-                    newLeve = ((int)ToDouble(pos["leverage"])).ToString();
+                    newLeve = ((int)CommonFunc.ToDouble(pos["leverage"])).ToString();
                     return true;
                 }
             }
@@ -173,11 +173,6 @@ namespace CytaLor.marketApi
             order.Add("ordType", ordType);
             order.Add("text", text);
             return order;
-        }
-
-        private static double ToDouble(JToken value)
-        {
-            return value == null || value.Type == JTokenType.Null ? 0 : (double)value;
         }
     }
 }

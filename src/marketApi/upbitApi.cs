@@ -120,8 +120,8 @@ namespace CytaLor.marketApi
                 GlobalConst.MYORDERLIST row = new GlobalConst.MYORDERLIST();
                 row.OrderID = (string)order["uuid"];
                 row.OrderType = (string)order["side"];
-                row.OrderQty = ToDouble(order["volume"]);
-                row.OrderPrice = ToDouble(order["price"]);
+                row.OrderQty = CommonFunc.ToDouble(order["volume"]);
+                row.OrderPrice = CommonFunc.ToDouble(order["price"]);
                 row.stopPx = 0;
                 row.text = "";
                 row.InputTime = DateTime.Now;
@@ -159,11 +159,6 @@ namespace CytaLor.marketApi
         public static string Http_orderList(string uuid)
         {
             return Request("GET", "/v1/order", "uuid=" + uuid).Replace("\"", "");
-        }
-
-        private static double ToDouble(JToken value)
-        {
-            return value == null || value.Type == JTokenType.Null ? 0 : double.Parse(value.ToString(), CultureInfo.InvariantCulture);
         }
     }
 }
