@@ -77,9 +77,8 @@ namespace CytaLor.indicator
             }
         }
         /// <summary>
-        /// Mean deviation: an EMA of |ap - esa| over n1 bars, written to "d". dabs in the warm-up
-        /// rows compares ap with esa = 0, so it equals ap there and feeds large values into the EMA
-        /// seed.
+        /// Mean deviation: an EMA of |ap - esa| over n1 bars, written to "d". esa is 0 in its
+        /// warm-up rows 0..n1, so dabs is 0 there and the average starts after them.
         /// </summary>
         private void setD(ref DataTable Indt, int n1)
         {
@@ -91,7 +90,7 @@ namespace CytaLor.indicator
 
             for (int i = 0; i < Indt.Rows.Count; i++)
             {
-                temp = Math.Abs(double.Parse(Indt.Rows[i][(int)TYPE.ap].ToString()) - double.Parse(Indt.Rows[i][(int)TYPE.esa].ToString()));
+                temp = i <= n1 ? 0 : Math.Abs(double.Parse(Indt.Rows[i][(int)TYPE.ap].ToString()) - double.Parse(Indt.Rows[i][(int)TYPE.esa].ToString()));
                 temp = Math.Truncate(temp * 10000) / 10000;
                 temp = Math.Round(temp, 1);
                 Indt.Rows[i][(int)TYPE.dabs] = temp;
@@ -121,8 +120,7 @@ namespace CytaLor.indicator
             }
         }
         /// <summary>
-        /// ci = (ap - esa) / (0.015 * d). Where d is 0, as in every warm-up row, this divides by
-        /// zero and gives Infinity or NaN, which is then stored as text in the row.
+        /// ci = (ap - esa) / (0.015 * d). Where d is 0, as in every warm-up row, ci is 0.
         /// </summary>
         void setCi(ref DataTable Indt)
         {
@@ -134,7 +132,8 @@ namespace CytaLor.indicator
             for (int i = 0; i < Indt.Rows.Count; i++)
             {
                 // Example: ap 100.0, esa 99.0 and d 2.0 give 1.0 / 0.03 = 33.33.
-                temp = (double.Parse(Indt.Rows[i][(int)TYPE.ap].ToString()) - double.Parse(Indt.Rows[i][(int)TYPE.esa].ToString())) / (double.Parse(Indt.Rows[i][(int)TYPE.d].ToString()) * 0.015);
+                double d = double.Parse(Indt.Rows[i][(int)TYPE.d].ToString());
+                temp = d == 0 ? 0 : (double.Parse(Indt.Rows[i][(int)TYPE.ap].ToString()) - double.Parse(Indt.Rows[i][(int)TYPE.esa].ToString())) / (d * 0.015);
                 temp = Math.Truncate(temp * 10000) / 10000;
                 temp = Math.Round(temp, 2);
                 Indt.Rows[i][(int)TYPE.ci] = temp;
@@ -162,8 +161,6 @@ namespace CytaLor.indicator
                 price[i] = temp;
 
             }
-            // A NaN or Infinity in ci reaches the EMA here. GetEmaCalculate resets NaN to 0, but
-            // it lets Infinity pass through.
             var initBuffer = GetEmaCalculate(price, n1);
             for (int i = 0; i < Indt.Rows.Count; i++)
             {
@@ -210,18 +207,24 @@ namespace CytaLor.indicator
 
         /// <summary>
         /// Standard EMA with multiplier 2 / (period + 1), cut to six decimals. Example: period 10
-        /// gives 0.181818. The seed is price[0], so the first output equals price[0]. An empty
-        /// array throws on price[0].
+        /// gives 0.181818. Leading zeros are the warm-up rows of an earlier step: they stay 0, and
+        /// the seed is the first value after them, so that output equals it. An empty array
+        /// throws on price[0].
         /// </summary>
         public static double[] GetEmaCalculate(double[] price, int period)
         {
             var buffer = new double[price.Length];
 
-            var currentEMA = price[0];
+            int start = 0;
+            while (start < price.Length - 1 && price[start] == 0)
+            {
+                start++;
+            }
+            var currentEMA = price[start];
             var multiplier = 2.0 / (1 + period);
 
             multiplier = Math.Truncate(multiplier * 1000000) / 1000000;
-            for (var i = 0; i < price.Length; i++)
+            for (var i = start; i < price.Length; i++)
             {
 
                 currentEMA += multiplier * (price[i] - currentEMA);

@@ -50,7 +50,8 @@ namespace CytaLor.Tests
         public void OppositeSignalClosesWhatTheOscillatorLeftAndSameBarIsNotEnteredAgain()
         {
             StandInServer server = TestEnv.NewServer();
-            TestEnv.TurnOnLastClosedBar(60, 3000);
+            // 두 번째 급변까지 같은 봉 안에서 끝나도록 4분 여유를 둔다.
+            TestEnv.TurnOnLastClosedBar(60, 3000, 240);
             Form1 form = StartBybit("chkStoploss=0", "radioStrategy=1", "chkWTProfitUse=1", "radStg2ProfitType=0");
             Tick(form);
             Assert.True(server.Bybit.Account.Size > 0);
@@ -60,10 +61,16 @@ namespace CytaLor.Tests
             Tick(form);
             Assert.Equal(size, server.Bybit.Account.Size);
 
-            // 급락 : 오실레이터 익절 후 반대 신호로 남은 수량 정리. 같은 봉에서는 다시 진입하지 않는다.
-            TestEnv.TurnOnLastClosedBar(60, -3000);
+            // 가속 상승 : 오실레이터가 과매수로 가서 일부 익절.
+            long turn = Prices.Now / 3600 * 3600 - 3600;
+            Prices.Curve = t => 33000 + 10 * Math.Pow(Math.Max(0, t - turn + 30 * 3600) / 3600.0, 2);
             Tick(form);
             Assert.Contains(form.listView3.Items.Cast<System.Windows.Forms.ListViewItem>(), i => i.Text.StartsWith(Str.mainProcessError11));
+            Assert.InRange(server.Bybit.Account.Size, 1, size - 1);
+
+            // 급락 : 반대 신호로 남은 수량 정리. 같은 봉에서는 다시 진입하지 않는다.
+            TestEnv.TurnOnLastClosedBar(60, -3000);
+            Tick(form);
             Assert.Equal(0, server.Bybit.Account.Size);
             TestEnv.Call(form, "button4_Click", null, EventArgs.Empty);
             form.Close();

@@ -31,19 +31,22 @@ namespace CytaLor.Tests
         }
 
         /// <summary>
-        /// Sets the stand-in's prices to move 100 USD a bar against the jump until one minute into
-        /// the last closed bar of the timeframe and then jump, so the trend turns on that bar.
+        /// Sets the stand-in's prices to move 100 USD a bar against the jump, 300 more in the bar
+        /// before the last closed bar, until one minute into the last closed bar of the timeframe
+        /// and then jump, so the trend turns on that bar. It first waits for the next bar when
+        /// fewer than margin seconds of this one are left.
         /// </summary>
-        public static void TurnOnLastClosedBar(int minutes, double jump)
+        public static void TurnOnLastClosedBar(int minutes, double jump, int margin = 180)
         {
             long step = minutes * 60L;
-            // 테스트가 끝나기 전에 봉이 바뀌지 않도록, 봉 끝 3분 전이면 다음 봉까지 기다린다.
-            if (step - Prices.Now % step < 180)
+            // 테스트가 끝나기 전에 봉이 바뀌지 않도록, 봉 끝 margin 초 전이면 다음 봉까지 기다린다.
+            if (step - Prices.Now % step < margin)
             {
                 System.Threading.Thread.Sleep((int)(step - Prices.Now % step + 5) * 1000);
             }
             long turn = Prices.Now / step * step - step;
-            Prices.Curve = t => t < turn + 60 ? 30000 + Math.Sign(jump) * (turn - t) * 100.0 / step : 30000 + jump;
+            // WaveTrend levels off in a steady move; the extra 300 puts wt1 clearly under wt2 before the turn.
+            Prices.Curve = t => t < turn + 60 ? 30000 + Math.Sign(jump) * ((turn - t) * 100.0 / step - (t >= turn - step ? 300 : 0)) : 30000 + jump;
         }
 
         public static string SettingPath => Path.Combine(Application.StartupPath, "Setting.INI");
