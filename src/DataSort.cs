@@ -160,6 +160,7 @@ namespace CytaLor
                         }
                     }
                 }
+                ReValue = 1;
             }
             else if (InTradeShop == "upbit")
             {
@@ -237,6 +238,7 @@ namespace CytaLor
             int ChkDateType = 0;    //0:초단위 // 1:시간단위
             int ChkDataTime = 0;
             int DiviData = 0;
+            int FirstDiviData = 0;
 
             // An InTimeType not listed here leaves ChkDataTime at 0, and the % below then throws
             // DivideByZeroException.
@@ -278,6 +280,10 @@ namespace CytaLor
                 else if (ChkDateType == 1)//시간단위
                 {
                     DiviData = tmpDate.Hour % ChkDataTime;
+                }
+                if (ii == 0)
+                {
+                    FirstDiviData = DiviData;
                 }
 
                 if (ChkDateType == 0)//초단위
@@ -342,10 +348,13 @@ namespace CytaLor
                     }
                 }
             }
-            // The first output candle comes from the rows seen before the first boundary, which
-            // may be a partial group, so it is dropped. If no boundary was ever hit, OutDt is
-            // empty and this call throws.
-            OutDt.Rows.RemoveAt(0);
+            // The first output candle comes from the rows seen before the first boundary. It is
+            // dropped when the data began inside a group, so it is partial. If no boundary was
+            // ever hit, OutDt is empty and there is nothing to drop.
+            if (OutDt.Rows.Count > 0 && FirstDiviData != (ChkDateType == 0 ? 0 : InTimeType == "12Hour" ? 9 : 1))
+            {
+                OutDt.Rows.RemoveAt(0);
+            }
             // The rows still held after the loop form the last, possibly unfinished, candle. It is
             // kept.
             if (TmpDt.Rows.Count > 0)
@@ -385,6 +394,7 @@ namespace CytaLor
             int ChkDateType = 0;    //0:초단위 // 1:시간단위
             int ChkDataTime = 0;
             int DiviData = 0;
+            int FirstDiviData = 0;
 
 
 
@@ -404,6 +414,10 @@ namespace CytaLor
                 else if (ChkDateType == 1)//시간단위
                 {
                     DiviData = tmpDate.Hour % ChkDataTime;
+                }
+                if (ii == 0)
+                {
+                    FirstDiviData = DiviData;
                 }
 
                 if (ChkDateType == 0)//초단위
@@ -462,9 +476,11 @@ namespace CytaLor
                     }
                 }
             }
-            // The leading partial group is dropped here as well, and this throws when no boundary
-            // was found.
-            OutDt.Rows.RemoveAt(0);
+            // The leading partial group is dropped here as well, as in InputLowDataReSet2.
+            if (OutDt.Rows.Count > 0 && FirstDiviData != (ChkDateType == 0 ? 0 : InTimeType == "12Hour" ? 9 : 1))
+            {
+                OutDt.Rows.RemoveAt(0);
+            }
             if (TmpDt.Rows.Count > 0)
             {
                 TmpDt = GetDiviData(TmpDt);
@@ -606,14 +622,13 @@ namespace CytaLor
                 tmpIndex++;
             }
 
-            // TA-Lib SMA starts at index TimePeriod-1, so the first output value belongs to row
-            // TimePeriod-1. The loop below writes output item k to row k+TimePeriod, which places
-            // each average one row later than the window it covers.
+            // TA-Lib SMA starts at index TimePeriod-1 (begIdx), so output item k belongs to row
+            // k+begIdx, the last row of the window it covers.
             var lookback = TicTacTec.TA.Library.Core.Sma(0, high.Length - 1, high, TimePeriod, out begIdx, out nbElement, lastOutAtr);
 
-            for (int ii = TimePeriod; ii < Indt.Rows.Count; ii++)
+            for (int ii = begIdx; ii < Indt.Rows.Count; ii++)
             {
-                Indt.Rows[ii][12] = Math.Round(lastOutAtr[ii - TimePeriod], 2);
+                Indt.Rows[ii][12] = Math.Round(lastOutAtr[ii - begIdx], 2);
             }
 
             ReValue = 1;

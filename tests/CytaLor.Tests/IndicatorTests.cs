@@ -43,8 +43,8 @@ namespace CytaLor.Tests
         [Fact]
         public void WaveTrendAndOscillatorFillTheColumnsTheSignalReads()
         {
-            // V 자 : 60 봉 하락 후 40 봉 상승.
-            double[] prices = Enumerable.Range(0, 100).Select(i => i < 60 ? 36000 - 100.0 * i : 30000 + 150.0 * (i - 60)).ToArray();
+            // V 자 : 60 봉 하락 (마지막 4 봉은 더 가파르게) 후 40 봉 상승.
+            double[] prices = Enumerable.Range(0, 100).Select(i => i < 60 ? 36000 - 100.0 * i - (i > 55 ? 200.0 * (i - 55) : 0) : 30000 + 150.0 * (i - 60)).ToArray();
             DataTable wt = Candles(prices, false);
             DataTable osc = wt.Copy();
 
@@ -59,11 +59,41 @@ namespace CytaLor.Tests
             int cross = Enumerable.Range(31, 69).First(i => wt1[i - 1] <= wt2[i - 1] && wt1[i] > wt2[i]);
             Assert.InRange(cross, 60, 70);
             Assert.True(wt1[50] < 0 && wt1[99] > 0);
+            // 100 씩 꾸준한 하락 : 평균 편차는 450 근처, wt1 은 -66.67 근처. 준비 구간의 0 은 계산에 들어가지 않는다.
+            Assert.InRange(double.Parse(wt.Rows[11]["d"].ToString()), 400, 500);
+            Assert.InRange(wt1[22], -70, -64);
+            Assert.All(wt.Rows.Cast<DataRow>(), r => Assert.False(double.IsInfinity(double.Parse(r["ci"].ToString()))));
 
             double[] v2 = osc.Rows.Cast<DataRow>().Select(r => double.Parse(r["v2"].ToString())).ToArray();
             Assert.All(v2, v => Assert.InRange(v, -1, 1));
             Assert.Equal(Math.Round(0.96 * (v2[98] + 0.02), 4), double.Parse(osc.Rows[99]["t"].ToString()), 6);
             Assert.True(v2[65] > 0.5 && v2[55] < -0.5);
+        }
+
+        [Fact]
+        public void CandleTextIsReadAndRegroupedFromTheFirstWholeCandle()
+        {
+            DataSort ds = new DataSort();
+            DataTable read = TestEnv.CandleTable();
+            Assert.Equal(1, ds.InputDataTable("bybit", "{\"result\":[{\"id\":1,\"start_at\":1790000000,\"open\":100,\"high\":110,\"low\":90,\"close\":105,\"volume\":1}]}", ref read));
+            Assert.Equal("105", read.Rows[0]["closePrice"]);
+
+            // 4시간 봉은 01, 05, 09 시에, 업비트 12시간 봉은 09, 21 시에 시작한다.
+            Func<int, int, DataTable> hours = (first, count) =>
+            {
+                DataTable dt = TestEnv.CandleTable();
+                for (int i = 0; i < count; i++)
+                {
+                    dt.Rows.Add(new DateTime(2026, 10, 1, first, 0, 0).AddHours(i), (100 + i).ToString(), (101 + i).ToString(), (102 + i).ToString(), (99 + i).ToString());
+                }
+                return dt;
+            };
+            DataTable whole = ds.InputLowDataReSet2("4Hour", hours(1, 9));
+            Assert.Equal(new[] { 1, 5, 9 }, whole.Rows.Cast<DataRow>().Select(r => ((DateTime)r[0]).Hour));
+            Assert.Equal(new object[] { "100", "104", "105", "99" }, whole.Rows[0].ItemArray.Skip(1));
+            Assert.Equal(new[] { 5, 9 }, ds.InputLowDataReSet2("4Hour", hours(3, 7)).Rows.Cast<DataRow>().Select(r => ((DateTime)r[0]).Hour));
+            Assert.Equal(1, ds.InputLowDataReSet2("4Hour", hours(2, 3)).Rows.Count);
+            Assert.Equal(new[] { 9, 21 }, ds.InputLowDataReSet2Upbit("12Hour", hours(9, 13)).Rows.Cast<DataRow>().Select(r => ((DateTime)r[0]).Hour));
         }
     }
 }
