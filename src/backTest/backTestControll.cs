@@ -902,9 +902,9 @@ namespace CytaLor.backTest
 
                     if (nRtn != -1)
                     {
-                        // Needs two bars after the current row and two before it, because the code
-                        // reads nRtn - 2. It returns 0 near the end of the data.
-                        if (g_Dv.Count <= (nRtn + 2))
+                        // Needs two bars before the current row, because the code reads nRtn - 2,
+                        // and two after it. It returns 0 near the start and the end of the data.
+                        if (nRtn < 2 || g_Dv.Count <= (nRtn + 2))
                             return 0;
 
                         double nBuff_1 = double.Parse(g_Dv[nRtn -1][column].ToString());

@@ -277,9 +277,7 @@ namespace CytaLor.backTest
                 position.partProfitQty = nprofitqty * -1;
                 position.partProfitRate = pl;
                 position.partProfitPrice = position.avgEntryPrice - InprofitPrice;
-                // The short branch records dtimechkstart as the time, while the long branch
-                // records inNow.
-                position.partProfitTime = dtimechkstart;
+                position.partProfitTime = inNow;
                 position.partProfit = 1;
             }
             return nret;

@@ -62,6 +62,33 @@ namespace CytaLor.Tests
         }
 
         [Fact]
+        public void WaveTrendCrossNeedsTwoEarlierBars()
+        {
+            Form1 form = TestEnv.OpenForm("chkStoploss=0");
+            backTestControll.setInitBackTest(2, 0.075, 0, 10, 10, 1, 25, 25, 0, 0, 0);
+            // wt1 가 2 번째 봉에서 wt2 를 위로 넘는다.
+            DataTable dt = TestEnv.CandleTable();
+            dt.Columns.Add("wt1");
+            dt.Columns.Add("wt2");
+            double[] wt1 = { -20, -10, 10, 20, 30 };
+            for (int i = 0; i < wt1.Length; i++)
+            {
+                dt.Rows.Add(Bar1.AddHours(i), "10000", "10000", "10000", "10000", wt1[i].ToString(), "0");
+            }
+            backTestControll.g_Table = dt;
+            backTestControll.g_Dv = new DataView(dt, "", "DateTime", DataViewRowState.CurrentRows);
+            backTestControll bt = new backTestControll(form);
+
+            DateTime now = Bar1;
+            backTestControll.setStartCurrentTime("1Hour", ref now);
+            Assert.Equal(0, bt.EnterProcess(1, Bar1, Bar1.AddDays(1), "1Hour", 7, 0));
+            now = Bar1.AddHours(2);
+            backTestControll.setStartCurrentTime("1Hour", ref now);
+            Assert.Equal(1, bt.EnterProcess(1, Bar1, Bar1.AddDays(1), "1Hour", 7, 0));
+            form.Close();
+        }
+
+        [Fact]
         public void PartialProfitClosesItsShareAtTheTarget()
         {
             backTestControll.g_PositionBT = Position(1000, 0, 0);
