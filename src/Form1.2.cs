@@ -885,6 +885,7 @@ namespace CytaLor
 
             DataSort instance = new DataSort();
             instance.InputDataTable(strExchageId, httpResult, ref dtPrice); // 가격변환
+            iFlag = 0;
             if (dtPrice.Rows.Count > 0)
             {
                 iFlag = 1;

@@ -124,10 +124,9 @@ namespace CytaLor
                 ds.InputDataTable(Market, responseData_wt, ref dt);
 
                 // The next window starts a short gap after the previous end. For 1Day the gap is 2
-                // days, for the hour types 2 hours, for 1Min 2 minutes and for 5Min 10 minutes.
-                // Example: with 1Hour and eTime = 01-01 00:00, the next sTime is 01-01 02:00. For
-                // any other timeframe text, such as "15Min", sTime is not advanced. In that case
-                // the same window is requested again until a response fails.
+                // days, for the hour types 2 hours, for 1Min 2 minutes, for 5Min 10 minutes and for
+                // 15Min 30 minutes. Example: with 1Hour and eTime = 01-01 00:00, the next sTime is
+                // 01-01 02:00.
                 if (timeType == "1Day")
                 {
                     sTime = eTime.AddDays(2);
@@ -143,6 +142,10 @@ namespace CytaLor
                     else if (timeType == "5Min")
                     {
                         sTime = eTime.AddMinutes(10);
+                    }
+                    else if (timeType == "15Min")
+                    {
+                        sTime = eTime.AddMinutes(30);
                     }
 
                 if (timeType == "1Min")
@@ -311,18 +314,27 @@ namespace CytaLor
             return flagNo;
 
         }
+        // 마지막 asyncCharDate 요청 번호
+        private int asyncRequestNo = 0;
+
         /// <summary>
         /// This is async void: the caller cannot await it and must poll GlobalConst.g_responseData
         /// until it becomes non-empty. An exception thrown inside the task is not returned to the
-        /// caller.
+        /// caller. A reply that comes after a newer request has started is dropped, so a caller
+        /// that stopped waiting can't hand its late reply to the next one.
         /// </summary>
         private async void asyncCharDate(string InTradeShop, string InTimeType, string InCoinName, DateTime InsTime, DateTime IneTime)
         {
+            int requestNo = ++asyncRequestNo;
             WinHttp WH = new WinHttp();
-            GlobalConst.g_responseData = await Task.Run(() =>
+            string result = await Task.Run(() =>
              {
                  return WH.GetMarketData2(InTradeShop, InTimeType, InCoinName, InsTime, IneTime);
              });
+            if (requestNo == asyncRequestNo)
+            {
+                GlobalConst.g_responseData = result;
+            }
         }
 
 
@@ -390,8 +402,8 @@ namespace CytaLor
                 while (true)
                 {
                     // If the loop ends on the timeout or on Timer1RunFlag, the buffer may still be
-                    // empty. In that case the method returns 0 below. Because the task is not
-                    // cancelled, a late response can still overwrite the buffer afterwards.
+                    // empty. In that case the method returns 0 below. A late response is written
+                    // to the buffer only while no newer request has started.
                     if (Timer1RunFlag == 0 || GlobalConst.g_responseData != "")
                     {
                         break;
@@ -500,9 +512,8 @@ namespace CytaLor
             string responseData = "";
 
             DateTime cwt3;
-            // ret2 starts at 1, so when every chunk succeeds this method returns 1 even if no rows
-            // were collected.
-            int ret2 = 1;
+            // ret2 becomes 1 only when rows were collected.
+            int ret2 = 0;
 
             if (radMarket1.Checked)
             {
@@ -609,6 +620,10 @@ namespace CytaLor
                     else if (timeType == "5Min")
                     {
                         sTime = eTime.AddMinutes(10);
+                    }
+                    else if (timeType == "15Min")
+                    {
+                        sTime = eTime.AddMinutes(30);
                     }
 
                 if (timeType == "1Min")
@@ -793,16 +808,16 @@ namespace CytaLor
                 // getSuperTrend.
                 if (int.Parse(PointDT.Rows[i][12].ToString()) == 1 && DateTime.Compare(  DateTime.Parse( PointDT.Rows[i][0].ToString()), InOrisDate) >= 0)
                 {
-                    // Long markers sit below the candle, at column 3 minus an offset of 20 for
-                    // 15Min or 150 otherwise. Example: a value of 30000 is drawn at 29850. The
+                    // Long markers sit below the candle, at the low (column 4) minus an offset of 20
+                    // for 15Min or 150 otherwise. Example: a value of 30000 is drawn at 29850. The
                     // offset is in price units, so it does not scale with the price level.
                     if(comTimeType.Text == "15Min")
                     {
-                        pivotpoint = double.Parse(PointDT.Rows[i][3].ToString()) - 20;
+                        pivotpoint = double.Parse(PointDT.Rows[i][4].ToString()) - 20;
                     }
                     else
                     {
-                        pivotpoint = double.Parse(PointDT.Rows[i][3].ToString()) - 150;
+                        pivotpoint = double.Parse(PointDT.Rows[i][4].ToString()) - 150;
                     }
                     
                     // The long Y value is passed as a string while the short Y value below is
@@ -822,12 +837,13 @@ namespace CytaLor
                 {
                     if (comTimeType.Text == "15Min")
                     {
-                        // Short markers sit above the candle, at column 2 plus the same offset.
-                        pivotpoint = double.Parse(PointDT.Rows[i][2].ToString()) + 20;
+                        // Short markers sit above the candle, at the high (column 3) plus the same
+                        // offset.
+                        pivotpoint = double.Parse(PointDT.Rows[i][3].ToString()) + 20;
                     }
                     else
                     {
-                        pivotpoint = double.Parse(PointDT.Rows[i][2].ToString()) + 150;
+                        pivotpoint = double.Parse(PointDT.Rows[i][3].ToString()) + 150;
                     }
 
 

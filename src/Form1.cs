@@ -1232,7 +1232,7 @@ namespace CytaLor
             // 주문이 없는 경우.
             if (List_MyOrder.Count == 0)
             {
-                if (radMarket2.Checked == true)
+                if (radMarket2.Checked == true && Timer1RunFlag == 1)
                 {
                     groupBox12.Enabled = false;
                 }
