@@ -62,6 +62,12 @@ namespace CytaLor.Trade
                 // gives 1,000,000 / 4567 / 10000 = 0.021896, kept as 0.0218.
                 fPrice = (int)((int)whObj.GetPriceUP() / 10000.0);
 
+                // A failed price request, or a price under 10,000 KRW, leaves 0: no volume.
+                if (fPrice == 0)
+                {
+                    return 0;
+                }
+
                 if (InQtyType == 0)
                 {
                     if (InBuyQty > myWallet)

@@ -322,10 +322,8 @@ namespace CytaLor.marketApi
             //signature생성
             long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
 
-            // take_profit is placed before symbol here although it sorts after stop_loss in the
-            // alphabet; only take_profit and symbol are present, and "t" sorts after "s", so this
-            // string is not in alphabetical order the way the others are.
-            string signed = "api_key=" + _bybitApiKey + "&take_profit=" + stopPrice + "&symbol=BTCUSD&timestamp=" + serverTimeMicro.ToString();
+            // The signed parameters are in alphabetical key order, as in setStopLoss2.
+            string signed = "api_key=" + _bybitApiKey + "&symbol=BTCUSD&take_profit=" + stopPrice + "&timestamp=" + serverTimeMicro.ToString();
 
             string signature = CreateSignature(_bybitApisecuKey, signed);
             JObject jobj;
