@@ -45,7 +45,7 @@ namespace CytaLor.Tests
                 System.Threading.Thread.Sleep((int)(step - Prices.Now % step + 5) * 1000);
             }
             long turn = Prices.Now / step * step - step;
-            // WaveTrend levels off in a steady move; the extra 300 puts wt1 clearly under wt2 before the turn.
+            // WaveTrend levels off in a steady move; the extra 300 moves wt1 clearly past wt2, against the jump, before the turn.
             Prices.Curve = t => t < turn + 60 ? 30000 + Math.Sign(jump) * ((turn - t) * 100.0 / step - (t >= turn - step ? 300 : 0)) : 30000 + jump;
         }
 
