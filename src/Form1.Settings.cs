@@ -26,7 +26,7 @@ namespace CytaLor
 {
     public partial class Form1 : System.Windows.Forms.Form
     {
-        #region initalizeComponent
+        #region 리스트뷰 초기화, 설정 불러오기/저장
 
         private void InitListView()
         {
