@@ -723,11 +723,11 @@ namespace CytaLor
             // The values are 0, 1 and 2 for the three markets, and -1 when none is checked.
             int setMarket = -1;
             if (radMarket1.Checked == true)
-                setMarket = 0;
+                setMarket = GlobalConst._Market_BitMex;
             else if (radMarket2.Checked == true)
-                setMarket = 1;
+                setMarket = GlobalConst._Market_ByBit;
             else if (radMarket3.Checked == true)
-                setMarket = 2;
+                setMarket = GlobalConst._Market_Upbit;
             else
                 setMarket = -1;
 

@@ -15,10 +15,6 @@ namespace CytaLor.Trade
         /// </summary>
         public static string _OrderClearText = "ClearBating";
         public static string _OrderPoClearText = "ClearPoBating";
-        /// <summary>
-        /// Market codes are compared as literals in this class, so they must stay in step with
-        /// GlobalConst._Market_* values.
-        /// </summary>
         private int _market = -1;  // ( 0: BitMex, 1: Bybit, 2: Upbit)
         public BatingClear(int InMarket)
         {
@@ -38,7 +34,7 @@ namespace CytaLor.Trade
             string responseStr = "";
             bool bResult = false;
 
-            if (_market == 0)
+            if (_market == GlobalConst._Market_BitMex)
             {
                 bmApiControll bmApi = new bmApiControll();
                 for (int i = 0; i < refailtryCnt; i++)
@@ -63,7 +59,7 @@ namespace CytaLor.Trade
                     nRes = 1;
                 }
             }
-            else if (_market == 1)
+            else if (_market == GlobalConst._Market_ByBit)
             {
                 // Regular orders and conditional (stop) orders are cancelled by separate calls.
                 // Only the stop-cancel result decides nRes, so a failed plain cancel is not
@@ -97,7 +93,7 @@ namespace CytaLor.Trade
                     nRes = 1;
                 }
             }
-            else if (_market == 2)
+            else if (_market == GlobalConst._Market_Upbit)
             {
                 List<GlobalConst.MYORDERLIST> myorderlist = new List<GlobalConst.MYORDERLIST>();
                 upbitApi.Http_orderListAll(ref myorderlist);
@@ -165,7 +161,7 @@ namespace CytaLor.Trade
             }
             // Upbit trades fractional coin volumes, so it keeps the double. The derivatives
             // markets use whole contracts, so a quantity like 12.7 becomes 12.
-            if (_market == 2)
+            if (_market == GlobalConst._Market_Upbit)
                 OrderQty2 = Math.Abs(GlobalConst.g_Position.currentQty);
             else
                 OrderQty = (int)Math.Abs(GlobalConst.g_Position.currentQty);
@@ -184,7 +180,7 @@ namespace CytaLor.Trade
                 return 0;
             }
 
-            if (_market == 0)
+            if (_market == GlobalConst._Market_BitMex)
             {
                 bmApiControll bmApi = new bmApiControll();
                 for (int i = 0; i < refailtryCnt; i++)
@@ -207,7 +203,7 @@ namespace CytaLor.Trade
                     nRes = 1;
                 }
             }
-            else if (_market == 1)
+            else if (_market == GlobalConst._Market_ByBit)
             {
                 for (int i = 0; i < refailtryCnt; i++)
                 {
@@ -227,7 +223,7 @@ namespace CytaLor.Trade
                     nRes = 1;
                 }
             }
-            else if (_market == 2)
+            else if (_market == GlobalConst._Market_Upbit)
             {
                 for (int i = 0; i < refailtryCnt; i++)
                 {

@@ -22,7 +22,7 @@ namespace CytaLor.Trade
             bool bRes = false;
             string OutNewLeve = "";
 
-            if ( InMarket == 2)
+            if (InMarket == GlobalConst._Market_Upbit)
             {
                 return true;
             }
@@ -40,11 +40,11 @@ namespace CytaLor.Trade
                 return bRes;
             }
 
-            if (InMarket == 1)  //Bybit
+            if (InMarket == GlobalConst._Market_ByBit)  //Bybit
             {
                 bRes = bybitApi.setLeverage(InsettingLeve.ToString(), ref OutNewLeve, ref Log);
             }
-            else if (InMarket == 0)// Bitmex
+            else if (InMarket == GlobalConst._Market_BitMex)// Bitmex
             {
                 bmApiControll bApi = new bmApiControll();
                 bRes = bApi.setLeverage(InsettingLeve.ToString(), ref OutNewLeve, ref Log);
@@ -66,17 +66,17 @@ namespace CytaLor.Trade
             string outLeve = "";
             string curLeve = "";
 
-            if (InMarket == 2)
+            if (InMarket == GlobalConst._Market_Upbit)
             {
                 return outLeve;
             }
 
-            if (InMarket == 1) //Bybit
+            if (InMarket == GlobalConst._Market_ByBit) //Bybit
             {
                 bybitApi.getPosition();
                 curLeve = GlobalConst.g_Position.leverage.ToString();
             }
-            else if (InMarket == 0)// Bitmex
+            else if (InMarket == GlobalConst._Market_BitMex)// Bitmex
             {
                 bmApiControll bApi = new bmApiControll();
                 curLeve = bApi.getLeverage(ref Log);

@@ -129,21 +129,21 @@ namespace CytaLor.Trade
                 //---------------------------------------------------------------------
                 // Bitmax
                 //---------------------------------------------------------------------
-                if (InMarket == 0)
+                if (InMarket == GlobalConst._Market_BitMex)
                 {
                     fPrice = (int)whObj.GetPriceBM(GlobalConst.g_IsTestNet);
                 }
                 //---------------------------------------------------------------------
                 // BybitAPI
                 //---------------------------------------------------------------------
-                else if (InMarket == 1)
+                else if (InMarket == GlobalConst._Market_ByBit)
                 {
                     fPrice = (int)whObj.GetPriceBY(GlobalConst.g_IsTestNet);
                 }
                 //---------------------------------------------------------------------
                 // Upbit
                 //---------------------------------------------------------------------
-                else if (InMarket == 2)
+                else if (InMarket == GlobalConst._Market_Upbit)
                 {
                     fPrice = (int)whObj.GetPriceUP();
                 }

@@ -143,7 +143,7 @@ namespace CytaLor.Trade
             nRes = bsClear.SetClearPosition(signal, 3, ref responseStr);
             // Only Upbit reports the close result, because the Upbit close log holds the sell
             // price and volume.
-            if(nMarket == 2)
+            if(nMarket == GlobalConst._Market_Upbit)
             {
                 if (nRes == 0)
                 {
