@@ -76,7 +76,6 @@ namespace CytaLor.backTest
         {
             double ret = 0;
             double totalQty = 0;
-            double nWalletBalance = 0;
             if (leveType == 0)
             {
                 if (enterQty > 0)
@@ -90,10 +89,6 @@ namespace CytaLor.backTest
             }
             else
             {
-                // totalQty and nWalletBalance are computed here, but the long branch below does
-                // not read them and the short branch overwrites totalQty.
-                totalQty = enterQty / (enterPrice * leveValue);
-                nWalletBalance = enterQty / enterPrice;
                 if (enterQty > 0)
                 {
                     // 1.00075 and 0.99925 scale the price by 0.075% in each direction.
@@ -118,7 +113,6 @@ namespace CytaLor.backTest
             double retValue = 0;
             double MCPrice = 0;
             double MCrate = 0.005;
-            double notional = 0;
             double PosWalletMarginE = 0;
 
             if (leveType == 0)
@@ -128,13 +122,13 @@ namespace CytaLor.backTest
                     // The 0.5% rate is scaled by leverage. With entry 10000 and L 10, MCrate is
                     // 0.05, so a long gives 10000*10/10.95 = 9132.
                     MCrate = 0.005 * leveValue;
-                    retValue = enterPrice * leveValue / ((double)leveValue + 1.0 - MCrate);
+                    retValue = enterPrice * leveValue / (leveValue + 1.0 - MCrate);
                 }
                 else if (enterQty < 0)
                 {
                     MCrate = 0.005 * leveValue;
                     // For a short with the same inputs: 10000*10/9.05 = 11049.
-                    retValue = enterPrice * leveValue / ((double)leveValue - 1.0 + MCrate);
+                    retValue = enterPrice * leveValue / (leveValue - 1.0 + MCrate);
                 }
             }
             else
@@ -154,12 +148,12 @@ namespace CytaLor.backTest
                 {
                     // The formulas below use the absolute quantity. The sign is applied again when
                     // the result is negated at the end.
-                    double pq = enterQty * -1;
+                    double absQty = enterQty * -1;
                     MCPrice = getBankruptcyPrice(1, enterPrice, enterQty, leveValue, totalbitCnt);
                     //$walletBalance - abs($quantity) * 0.005 / $entryPrice - abs($quantity) * 0.00075 / $bankruptcyPrice)
-                    PosWalletMarginE = totalbitCnt - (pq / enterPrice) * 0.005 - ((pq * 0.00075) / MCPrice);
+                    PosWalletMarginE = totalbitCnt - (absQty / enterPrice) * 0.005 - ((absQty * 0.00075) / MCPrice);
                     //abs($quantity) / ($posWalletMarginE - abs($quantity) / $entryPrice)
-                    retValue = ((pq) / (PosWalletMarginE - ((pq) / enterPrice))) * -1;
+                    retValue = ((absQty) / (PosWalletMarginE - ((absQty) / enterPrice))) * -1;
                 }
             }
             return (int)retValue;
