@@ -141,7 +141,7 @@ namespace CytaLor
         }
 
         // 바이빗 타임스탬프 (밀리초)
-        public static long MicroSecTime(DateTime utcTime, string market)
+        public static long MilliSecTime(DateTime utcTime, string market)
         {
             return (long)(utcTime - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
         }

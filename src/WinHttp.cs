@@ -118,7 +118,7 @@ namespace CytaLor
 
         private static long ToUnixTime(DateTime localTime)
         {
-            return CommonFunc.MicroSecTime(localTime.ToUniversalTime(), "") / 1000;
+            return CommonFunc.MilliSecTime(localTime.ToUniversalTime(), "") / 1000;
         }
     }
 }

@@ -33,7 +33,7 @@ namespace CytaLor.marketApi
             bool isBody = method == "POST" || method == "PUT";
             string path = "/api/v1" + function + (!isBody && param != "" ? "?" + param : "");
             string body = isBody ? param : "";
-            long expires = CommonFunc.MicroSecTime(DateTime.UtcNow.AddMilliseconds(Math.Max(1000, _expiresMs)), "") / 1000;
+            long expires = CommonFunc.MilliSecTime(DateTime.UtcNow.AddMilliseconds(Math.Max(1000, _expiresMs)), "") / 1000;
             string signature = bybitApi.CreateSignature(_apiSecret, method + path + expires + body);
 
             WinHttp winHttp = new WinHttp();

@@ -42,13 +42,13 @@ namespace CytaLor.marketApi
             if (_bybitApiKey == "" || _bybitApisecuKey == "") { return false; }
 
             //signature생성
-            long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(),"바이빗");
+            long serverTimeMs = CommonFunc.MilliSecTime(System.DateTime.Now.ToUniversalTime(),"바이빗");
             
             // The signed string lists the parameters in alphabetical key order and must match the
             // JSON body field for field; a mismatch in any value or order yields a different HMAC
             // and the request is rejected.
             string signed = "api_key=" + _bybitApiKey + "&order_type=Market&qty=" + Qty + "&side=" + Side
-                            + "&symbol=BTCUSD&time_in_force=GoodTillCancel&timestamp=" + serverTimeMicro.ToString();
+                            + "&symbol=BTCUSD&time_in_force=GoodTillCancel&timestamp=" + serverTimeMs.ToString();
 
             string signature = CreateSignature(_bybitApisecuKey, signed);
             JObject jobj;
@@ -72,12 +72,12 @@ namespace CytaLor.marketApi
             jobj.Add("sign", signature);
             jobj.Add("symbol", "BTCUSD");
             jobj.Add("time_in_force", "GoodTillCancel");
-            jobj.Add("timestamp", serverTimeMicro.ToString());
+            jobj.Add("timestamp", serverTimeMs.ToString());
             string jsonData = jobj.ToString();
             WinHttp winHttp = new WinHttp();
             // All quotes are stripped from the reply so that plain substring searches such as
             // "ret_code:0" and "result:" work on the raw JSON text.
-            string ret = winHttp.WinHttp_getPostJSON(url, jsonData.ToString());
+            string ret = winHttp.WinHttp_getPostJSON(url, jsonData);
             //여기부터 웹에서 가져오는 부분
             ret = ret.Replace("\"", "");
             // Success is decided only by the presence of "ret_code:0"; the whole raw reply is
@@ -100,7 +100,7 @@ namespace CytaLor.marketApi
             if (_bybitApiKey == "" || _bybitApisecuKey == "") { return false; }
 
             //signature생성
-            long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
+            long serverTimeMs = CommonFunc.MilliSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
 
 
             // A stopLoss of exactly 0 means no stop loss: the field is left out of both the signed
@@ -113,7 +113,7 @@ namespace CytaLor.marketApi
                     // before qty, stop_loss before symbol); any added field has to be placed in
                     // the same order here and in the JSON below.
                     signed = "api_key=" + _bybitApiKey + "&order_type=Market&qty=" + Qty + "&side=" + Side
-                        + "&symbol=BTCUSD&time_in_force=GoodTillCancel&timestamp=" + serverTimeMicro.ToString();
+                        + "&symbol=BTCUSD&time_in_force=GoodTillCancel&timestamp=" + serverTimeMs.ToString();
                 }
                 else if (OrderType.Equals("Limit"))
                 {
@@ -121,7 +121,7 @@ namespace CytaLor.marketApi
                     // becomes 9123, and the same truncated value goes into the body so the
                     // signature still matches.
                     signed = "api_key=" + _bybitApiKey + "&order_type=Limit&price="+((int)Price).ToString()+"&qty=" + Qty + "&side=" + Side
-                        + "&symbol=BTCUSD&time_in_force=GoodTillCancel&timestamp=" + serverTimeMicro.ToString();
+                        + "&symbol=BTCUSD&time_in_force=GoodTillCancel&timestamp=" + serverTimeMs.ToString();
                 }
             }
             else
@@ -129,12 +129,12 @@ namespace CytaLor.marketApi
                 if (OrderType.Equals("Market"))
                 {
                     signed = "api_key=" + _bybitApiKey + "&order_type=Market&qty=" + Qty + "&side=" + Side+ "&stop_loss="+ ((int)stopLoss).ToString()
-                        + "&symbol=BTCUSD&time_in_force=GoodTillCancel&timestamp=" + serverTimeMicro.ToString();
+                        + "&symbol=BTCUSD&time_in_force=GoodTillCancel&timestamp=" + serverTimeMs.ToString();
                 }
                 else if (OrderType.Equals("Limit"))
                 {
                     signed = "api_key=" + _bybitApiKey + "&order_type=Limit&price="+ ((int)Price).ToString()+"&qty=" + Qty + "&side=" + Side+ "&stop_loss="+ ((int)stopLoss).ToString()
-                        + "&symbol=BTCUSD&time_in_force=GoodTillCancel&timestamp=" + serverTimeMicro.ToString();
+                        + "&symbol=BTCUSD&time_in_force=GoodTillCancel&timestamp=" + serverTimeMs.ToString();
                 }
             }
 
@@ -168,10 +168,10 @@ namespace CytaLor.marketApi
             }
             jobj.Add("symbol", "BTCUSD");
             jobj.Add("time_in_force", "GoodTillCancel");
-            jobj.Add("timestamp", serverTimeMicro.ToString());
+            jobj.Add("timestamp", serverTimeMs.ToString());
             string jsonData = jobj.ToString();
             WinHttp winHttp = new WinHttp();
-            string ret = winHttp.WinHttp_getPostJSON(url, jsonData.ToString());
+            string ret = winHttp.WinHttp_getPostJSON(url, jsonData);
             //여기부터 웹에서 가져오는 부분
             ret = ret.Replace("\"", "");
             log = ret;
@@ -190,11 +190,11 @@ namespace CytaLor.marketApi
             if (_bybitApiKey == "" || _bybitApisecuKey == "") { return false; }
 
             //signature생성
-            long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
+            long serverTimeMs = CommonFunc.MilliSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
 
             // Cancels every active order on BTCUSD in one call; only the key, symbol and timestamp
             // are signed.
-            string signed = "api_key=" + _bybitApiKey + "&symbol=BTCUSD&timestamp=" + serverTimeMicro.ToString();
+            string signed = "api_key=" + _bybitApiKey + "&symbol=BTCUSD&timestamp=" + serverTimeMs.ToString();
 
             string signature = CreateSignature(_bybitApisecuKey, signed);
             JObject jobj;
@@ -211,10 +211,10 @@ namespace CytaLor.marketApi
             jobj.Add("api_key", _bybitApiKey);            
             jobj.Add("sign", signature);
             jobj.Add("symbol", "BTCUSD");
-            jobj.Add("timestamp", serverTimeMicro.ToString());
+            jobj.Add("timestamp", serverTimeMs.ToString());
             string jsonData = jobj.ToString();
             WinHttp winHttp = new WinHttp();
-            string ret = winHttp.WinHttp_getPostJSON(url, jsonData.ToString());
+            string ret = winHttp.WinHttp_getPostJSON(url, jsonData);
             //여기부터 웹에서 가져오는 부분
             ret = ret.Replace("\"", "");
             log = ret;
@@ -233,11 +233,11 @@ namespace CytaLor.marketApi
             if (_bybitApiKey == "" || _bybitApisecuKey == "") { return false; }
 
             //signature생성
-            long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
+            long serverTimeMs = CommonFunc.MilliSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
 
             // Same as the cancel-all above but against the stop-order endpoint, so conditional
             // orders that have not triggered yet are removed.
-            string signed = "api_key=" + _bybitApiKey + "&symbol=BTCUSD&timestamp=" + serverTimeMicro.ToString();
+            string signed = "api_key=" + _bybitApiKey + "&symbol=BTCUSD&timestamp=" + serverTimeMs.ToString();
 
             string signature = CreateSignature(_bybitApisecuKey, signed);
             JObject jobj;
@@ -254,10 +254,10 @@ namespace CytaLor.marketApi
             jobj.Add("api_key", _bybitApiKey);
             jobj.Add("sign", signature);
             jobj.Add("symbol", "BTCUSD");
-            jobj.Add("timestamp", serverTimeMicro.ToString());
+            jobj.Add("timestamp", serverTimeMs.ToString());
             string jsonData = jobj.ToString();
             WinHttp winHttp = new WinHttp();
-            string ret = winHttp.WinHttp_getPostJSON(url, jsonData.ToString());
+            string ret = winHttp.WinHttp_getPostJSON(url, jsonData);
             //여기부터 웹에서 가져오는 부분
             ret = ret.Replace("\"", "");
             log = ret;
@@ -276,11 +276,11 @@ namespace CytaLor.marketApi
             if (_bybitApiKey == "" || _bybitApisecuKey == "") { return false; }
 
             //signature생성
-            long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
+            long serverTimeMs = CommonFunc.MilliSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
 
             // Sets the stop loss on the open position; stopPrice is signed and sent as the
             // caller's text unchanged, so it must already be in the form the exchange accepts.
-            string signed = "api_key=" + _bybitApiKey +  "&stop_loss=" + stopPrice + "&symbol=BTCUSD&timestamp=" + serverTimeMicro.ToString();
+            string signed = "api_key=" + _bybitApiKey +  "&stop_loss=" + stopPrice + "&symbol=BTCUSD&timestamp=" + serverTimeMs.ToString();
 
             string signature = CreateSignature(_bybitApisecuKey, signed);
             JObject jobj;
@@ -298,10 +298,10 @@ namespace CytaLor.marketApi
             jobj.Add("sign", signature);
             jobj.Add("stop_loss", stopPrice);
             jobj.Add("symbol", "BTCUSD");
-            jobj.Add("timestamp", serverTimeMicro.ToString());
+            jobj.Add("timestamp", serverTimeMs.ToString());
             string jsonData = jobj.ToString();
             WinHttp winHttp = new WinHttp();
-            string ret = winHttp.WinHttp_getPostJSON(url, jsonData.ToString());
+            string ret = winHttp.WinHttp_getPostJSON(url, jsonData);
             //여기부터 웹에서 가져오는 부분
             ret = ret.Replace("\"", "");
             log = ret;
@@ -320,10 +320,10 @@ namespace CytaLor.marketApi
             if (_bybitApiKey == "" || _bybitApisecuKey == "") { return false; }
 
             //signature생성
-            long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
+            long serverTimeMs = CommonFunc.MilliSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
 
             // The signed parameters are in alphabetical key order, as in setStopLoss2.
-            string signed = "api_key=" + _bybitApiKey + "&symbol=BTCUSD&take_profit=" + stopPrice + "&timestamp=" + serverTimeMicro.ToString();
+            string signed = "api_key=" + _bybitApiKey + "&symbol=BTCUSD&take_profit=" + stopPrice + "&timestamp=" + serverTimeMs.ToString();
 
             string signature = CreateSignature(_bybitApisecuKey, signed);
             JObject jobj;
@@ -341,10 +341,10 @@ namespace CytaLor.marketApi
             jobj.Add("sign", signature);
             jobj.Add("take_profit", stopPrice);
             jobj.Add("symbol", "BTCUSD");
-            jobj.Add("timestamp", serverTimeMicro.ToString());
+            jobj.Add("timestamp", serverTimeMs.ToString());
             string jsonData = jobj.ToString();
             WinHttp winHttp = new WinHttp();
-            string ret = winHttp.WinHttp_getPostJSON(url, jsonData.ToString());
+            string ret = winHttp.WinHttp_getPostJSON(url, jsonData);
             //여기부터 웹에서 가져오는 부분
             ret = ret.Replace("\"", "");
             log = ret;
@@ -357,17 +357,17 @@ namespace CytaLor.marketApi
         //레버리지 변경
         public static bool setLeverage(string Leverage, ref string newLeve, ref string log)
         {
-            int index, indexWallet;
+            int index, indexEnd;
             string url = "";
             //apiKey 셋팅 안되어 있을 경우 
             if (_bybitApiKey == "" || _bybitApisecuKey == "") { return false; }
 
             //signature생성
-            long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(),"바이빗");
+            long serverTimeMs = CommonFunc.MilliSecTime(System.DateTime.Now.ToUniversalTime(),"바이빗");
 
             // Leverage is signed and sent as the caller's text; the JSON carries it as a string,
             // matching the signed text exactly.
-            string signed = "api_key=" + _bybitApiKey + "&leverage=" + Leverage + "&symbol=BTCUSD&timestamp=" + serverTimeMicro.ToString();
+            string signed = "api_key=" + _bybitApiKey + "&leverage=" + Leverage + "&symbol=BTCUSD&timestamp=" + serverTimeMs.ToString();
 
             string signature = CreateSignature(_bybitApisecuKey, signed);
             JObject jobj;
@@ -384,10 +384,10 @@ namespace CytaLor.marketApi
             jobj.Add("leverage", Leverage);
             jobj.Add("sign", signature);
             jobj.Add("symbol", "BTCUSD");
-            jobj.Add("timestamp", serverTimeMicro.ToString());
+            jobj.Add("timestamp", serverTimeMs.ToString());
             string jsonData = jobj.ToString();
             WinHttp winHttp = new WinHttp();
-            string ret = winHttp.WinHttp_getPostJSON(url, jsonData.ToString());
+            string ret = winHttp.WinHttp_getPostJSON(url, jsonData);
             //여기부터 웹에서 가져오는 부분
             ret = ret.Replace("\"", "");
             // On failure log gets the reply; on success log is left untouched and only newLeve is
@@ -402,8 +402,8 @@ namespace CytaLor.marketApi
             // holding result:5, gives newLeve "5". A reply with no comma after result makes
             // Substring throw.
             index = ret.IndexOf("result:");
-            indexWallet = ret.IndexOf(",", index + 5);
-            newLeve = ret.Substring(index, indexWallet - index);
+            indexEnd = ret.IndexOf(",", index + 5);
+            newLeve = ret.Substring(index, indexEnd - index);
             newLeve = newLeve.Replace("result:", "");
             newLeve = newLeve.Trim();
             return true;
@@ -417,10 +417,10 @@ namespace CytaLor.marketApi
             if (_bybitApiKey == "" || _bybitApisecuKey == "") { return false; }
 
             //signature생성
-            long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
+            long serverTimeMs = CommonFunc.MilliSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
             // Cancels one conditional order by its id, unlike the order_id field used for ordinary
             // orders in setOrdersCancel.
-            string signed = "api_key=" + _bybitApiKey + "&stop_order_id=" + OrderId + "&symbol=BTCUSD&timestamp=" + serverTimeMicro.ToString();
+            string signed = "api_key=" + _bybitApiKey + "&stop_order_id=" + OrderId + "&symbol=BTCUSD&timestamp=" + serverTimeMs.ToString();
 
             string signature = CreateSignature(_bybitApisecuKey, signed);
             JObject jobj;
@@ -438,10 +438,10 @@ namespace CytaLor.marketApi
             jobj.Add("stop_order_id", OrderId);
             jobj.Add("sign", signature);
             jobj.Add("symbol", "BTCUSD");
-            jobj.Add("timestamp", serverTimeMicro.ToString());
+            jobj.Add("timestamp", serverTimeMs.ToString());
             string jsonData = jobj.ToString();
             WinHttp winHttp = new WinHttp();
-            string ret = winHttp.WinHttp_getPostJSON(url, jsonData.ToString());
+            string ret = winHttp.WinHttp_getPostJSON(url, jsonData);
             //여기부터 웹에서 가져오는 부분
             ret = ret.Replace("\"", "");
             log = ret;
@@ -459,8 +459,8 @@ namespace CytaLor.marketApi
             if (_bybitApiKey == "" || _bybitApisecuKey == "") { return false; }
 
             //signature생성
-            long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(),"바이빗");
-            string signed = "api_key=" + _bybitApiKey+ "&order_id=" + OrderId + "&symbol=BTCUSD&timestamp=" + serverTimeMicro.ToString();
+            long serverTimeMs = CommonFunc.MilliSecTime(System.DateTime.Now.ToUniversalTime(),"바이빗");
+            string signed = "api_key=" + _bybitApiKey+ "&order_id=" + OrderId + "&symbol=BTCUSD&timestamp=" + serverTimeMs.ToString();
 
             string signature = CreateSignature(_bybitApisecuKey, signed);
             JObject jobj;
@@ -478,10 +478,10 @@ namespace CytaLor.marketApi
             jobj.Add("order_id", OrderId);
             jobj.Add("sign", signature);
             jobj.Add("symbol", "BTCUSD");
-            jobj.Add("timestamp", serverTimeMicro.ToString());
+            jobj.Add("timestamp", serverTimeMs.ToString());
             string jsonData = jobj.ToString();
             WinHttp winHttp = new WinHttp();
-            string ret = winHttp.WinHttp_getPostJSON(url, jsonData.ToString());
+            string ret = winHttp.WinHttp_getPostJSON(url, jsonData);
             //여기부터 웹에서 가져오는 부분
             ret = ret.Replace("\"", "");
             log = ret;
@@ -496,7 +496,7 @@ namespace CytaLor.marketApi
         {
             // Public endpoint: needs no keys and no signature, so it works before setApiKey has
             // been called.
-            int index, indexWallet;
+            int index, indexEnd;
             string url = "";
 
             if (_IsTestNet == 1)
@@ -523,8 +523,8 @@ namespace CytaLor.marketApi
             }
             // time_now is the last field before the closing brace, so the value is cut up to "}";
             // a reply holding time_now:1551256739.123} yields "1551256739.123".
-            indexWallet = ret.IndexOf("}", index + 5);
-            serverTime = ret.Substring(index, indexWallet - index);
+            indexEnd = ret.IndexOf("}", index + 5);
+            serverTime = ret.Substring(index, indexEnd - index);
             serverTime = serverTime.Replace("time_now:", "");
             serverTime = serverTime.Replace("}", "");
             serverTime = serverTime.Trim();
@@ -535,26 +535,26 @@ namespace CytaLor.marketApi
         //현재 API의 사용권한, 친구 초대 ID 얻기
         public static bool getPermisionAndReferrer(ref string Permision,ref string Referrer)
         {
-            int index, indexWallet;
+            int index, indexEnd;
             string url = "";
             //apiKey 셋팅 안되어 있을 경우 
             if (_bybitApiKey == "" || _bybitApisecuKey == "") { return false; }
 
             //signature생성
-            long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
+            long serverTimeMs = CommonFunc.MilliSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
 
             // Only the key and timestamp are signed, and for GET requests they travel in the query
             // string in the same order, with sign inserted between them.
-            string signed = "api_key=" + _bybitApiKey + "&timestamp=" + serverTimeMicro.ToString();
+            string signed = "api_key=" + _bybitApiKey + "&timestamp=" + serverTimeMs.ToString();
 
             string signature = CreateSignature(_bybitApisecuKey, signed);
             if (_IsTestNet == 1)
             {
-                url = "https://api-testnet.bybit.com/open-api/api-key?api_key=" + _bybitApiKey+"&sign="+signature+ "&timestamp=" + serverTimeMicro.ToString();
+                url = "https://api-testnet.bybit.com/open-api/api-key?api_key=" + _bybitApiKey+"&sign="+signature+ "&timestamp=" + serverTimeMs.ToString();
             }
             else
             {
-                url = "https://api.bybit.com/open-api/api-key?api_key=" + _bybitApiKey + "&sign=" + signature + "&timestamp=" + serverTimeMicro.ToString(); ;
+                url = "https://api.bybit.com/open-api/api-key?api_key=" + _bybitApiKey + "&sign=" + signature + "&timestamp=" + serverTimeMs.ToString();
             }
             WinHttp winHttp = new WinHttp();
             string ret = winHttp.WinHttp_getGET(url);
@@ -572,8 +572,8 @@ namespace CytaLor.marketApi
             }
             // The permissions array is cut at "],", and the brackets are removed, so several
             // entries come back as one comma-separated string.
-            indexWallet = ret.IndexOf("],", index + 10);
-            Permision = ret.Substring(index, indexWallet - index);
+            indexEnd = ret.IndexOf("],", index + 10);
+            Permision = ret.Substring(index, indexEnd - index);
             Permision = Permision.Replace("permissions:", "");
             Permision = Permision.Replace("[", "");
             Permision = Permision.Replace("]", "");
@@ -586,8 +586,8 @@ namespace CytaLor.marketApi
             {
                 return false;
             }
-            indexWallet = ret.IndexOf(",", index + 10);
-            Referrer = ret.Substring(index, indexWallet - index);
+            indexEnd = ret.IndexOf(",", index + 10);
+            Referrer = ret.Substring(index, indexEnd - index);
             Referrer = Referrer.Replace("inviter_id:", "");
             Referrer = Referrer.Trim();
             return true;
@@ -596,23 +596,23 @@ namespace CytaLor.marketApi
         //포지션 항목 조회
         public static bool getPosition()
         {
-            int index, indexWallet;
+            int index, indexEnd;
             string url = "";
             //apiKey 셋팅 안되어 있을 경우 
             if (_bybitApiKey == "" || _bybitApisecuKey == "") { return false; }
 
-            long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
+            long serverTimeMs = CommonFunc.MilliSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
 
-            string signed = "api_key=" + _bybitApiKey + "&symbol=BTCUSD&timestamp=" + serverTimeMicro.ToString();
+            string signed = "api_key=" + _bybitApiKey + "&symbol=BTCUSD&timestamp=" + serverTimeMs.ToString();
             //signature생성            
             string signature = CreateSignature(_bybitApisecuKey, signed);
             if (_IsTestNet == 1)
             {
-                url = "https://api-testnet.bybit.com/v2/private/position/list?api_key=" + _bybitApiKey + "&sign=" + signature + "&symbol=BTCUSD&timestamp=" + serverTimeMicro.ToString(); ;
+                url = "https://api-testnet.bybit.com/v2/private/position/list?api_key=" + _bybitApiKey + "&sign=" + signature + "&symbol=BTCUSD&timestamp=" + serverTimeMs.ToString();
             }
             else
             {
-                url = "https://api.bybit.com/v2/private/position/list?api_key=" + _bybitApiKey + "&sign=" + signature + "&symbol=BTCUSD&timestamp=" + serverTimeMicro.ToString(); ;
+                url = "https://api.bybit.com/v2/private/position/list?api_key=" + _bybitApiKey + "&sign=" + signature + "&symbol=BTCUSD&timestamp=" + serverTimeMs.ToString();
             }
             WinHttp winHttp = new WinHttp();
             string ret = winHttp.WinHttp_getGET(url);
@@ -629,8 +629,8 @@ namespace CytaLor.marketApi
             {
                 return false;
             }
-            indexWallet = ret.IndexOf(",", index + 4);
-            string sSide = ret.Substring(index, indexWallet - index);
+            indexEnd = ret.IndexOf(",", index + 4);
+            string sSide = ret.Substring(index, indexEnd - index);
             sSide = sSide.Replace("side:", "");
             sSide = sSide.Replace(",", "");
             sSide = sSide.Trim();
@@ -641,8 +641,8 @@ namespace CytaLor.marketApi
             {
                 return false;
             }
-            indexWallet = ret.IndexOf(",", index + 10);
-            string sAvgentryPrice = ret.Substring(index, indexWallet - index);
+            indexEnd = ret.IndexOf(",", index + 10);
+            string sAvgentryPrice = ret.Substring(index, indexEnd - index);
             sAvgentryPrice = sAvgentryPrice.Replace("entry_price:", "");
             sAvgentryPrice = sAvgentryPrice.Replace(",", "");
             sAvgentryPrice = sAvgentryPrice.Trim();
@@ -653,8 +653,8 @@ namespace CytaLor.marketApi
             {
                 return false;
             }
-            indexWallet = ret.IndexOf(",", index + 10);
-            string sliqPrice = ret.Substring(index, indexWallet - index);
+            indexEnd = ret.IndexOf(",", index + 10);
+            string sliqPrice = ret.Substring(index, indexEnd - index);
             sliqPrice = sliqPrice.Replace("liq_price:", "");
             sliqPrice = sliqPrice.Replace(",", "");
             sliqPrice = sliqPrice.Trim();
@@ -664,8 +664,8 @@ namespace CytaLor.marketApi
             {
                 return false;
             }
-            indexWallet = ret.IndexOf(",", index + 10);
-            string sLeverage = ret.Substring(index, indexWallet - index);
+            indexEnd = ret.IndexOf(",", index + 10);
+            string sLeverage = ret.Substring(index, indexEnd - index);
             sLeverage = sLeverage.Replace("leverage:", "");
             sLeverage = sLeverage.Replace(",", "");
             sLeverage = sLeverage.Trim();
@@ -677,8 +677,8 @@ namespace CytaLor.marketApi
             {
                 return false;
             }
-            indexWallet = ret.IndexOf(",", index + 5);
-            string sSize = ret.Substring(index, indexWallet - index);
+            indexEnd = ret.IndexOf(",", index + 5);
+            string sSize = ret.Substring(index, indexEnd - index);
             sSize = sSize.Replace("size:", "");
             sSize = sSize.Replace(",", "");
             sSize = sSize.Trim();
@@ -709,27 +709,27 @@ namespace CytaLor.marketApi
         //자산 조회
         public static bool getWallet(ref string ableBalance,ref string totalBalance)
         {
-            int index, indexWallet;
+            int index, indexEnd;
             string url = "";
             bool bRet = false;
             //apiKey 셋팅 안되어 있을 경우 
             if (_bybitApiKey == "" || _bybitApisecuKey == "") { return bRet; }
 
-            long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
+            long serverTimeMs = CommonFunc.MilliSecTime(System.DateTime.Now.ToUniversalTime(), "바이빗");
 
             // The coin parameter sits between api_key and timestamp in both the signed string and
             // the URL, keeping alphabetical order.
-            string signed = "api_key=" + _bybitApiKey  + "&coin=BTC"  + "&timestamp=" + serverTimeMicro.ToString();
+            string signed = "api_key=" + _bybitApiKey  + "&coin=BTC"  + "&timestamp=" + serverTimeMs.ToString();
             //signature생성            
             string signature = CreateSignature(_bybitApisecuKey, signed);
             //잔고 조회 https://api-testnet.bybit.com/v2/private/wallet/balance?api_key=API_KEY&coin=BTC&recv_window=1000&timestamp=1551256739834&sign=YOUR_SIGNATURE
             if (_IsTestNet == 1)
             {
-                url = "https://api-testnet.bybit.com/v2/private/wallet/balance?api_key=" + _bybitApiKey + "&coin=BTC"+ "&sign=" + signature + "&timestamp=" + serverTimeMicro.ToString(); ;
+                url = "https://api-testnet.bybit.com/v2/private/wallet/balance?api_key=" + _bybitApiKey + "&coin=BTC"+ "&sign=" + signature + "&timestamp=" + serverTimeMs.ToString();
             }
             else
             {
-                url = "https://api.bybit.com/v2/private/wallet/balance?api_key=" + _bybitApiKey  +"&coin=BTC"+ "&sign=" + signature + "&timestamp=" + serverTimeMicro.ToString(); ;
+                url = "https://api.bybit.com/v2/private/wallet/balance?api_key=" + _bybitApiKey  +"&coin=BTC"+ "&sign=" + signature + "&timestamp=" + serverTimeMs.ToString();
             }
             WinHttp winHttp = new WinHttp();
             string ret = winHttp.WinHttp_getGET(url);
@@ -747,8 +747,8 @@ namespace CytaLor.marketApi
             }
             // The value is cut at the next comma after the key, so the balances come back as text
             // exactly as the exchange printed them.
-            indexWallet = ret.IndexOf(",", index + 5);
-            ableBalance = ret.Substring(index, indexWallet - index);
+            indexEnd = ret.IndexOf(",", index + 5);
+            ableBalance = ret.Substring(index, indexEnd - index);
             ableBalance = ableBalance.Replace("available_balance:", "");
             ableBalance = ableBalance.Replace(",", "");
             ableBalance = ableBalance.Trim();
@@ -760,8 +760,8 @@ namespace CytaLor.marketApi
             {
                 return bRet;
             }
-            indexWallet = ret.IndexOf(",", index + 5);
-            totalBalance = ret.Substring(index, indexWallet - index);
+            indexEnd = ret.IndexOf(",", index + 5);
+            totalBalance = ret.Substring(index, indexEnd - index);
             totalBalance = totalBalance.Replace("wallet_balance:", "");
             totalBalance = totalBalance.Replace(",", "");
             totalBalance = totalBalance.Trim();
@@ -772,7 +772,7 @@ namespace CytaLor.marketApi
         //주문 조회
         public static bool getOrders(ref List<GlobalConst.MYORDERLIST> outList)
         {
-            int index, indexWallet;
+            int index, indexEnd;
             string url = "";
             string sTmp = "";
             bool bRet = false;
@@ -781,18 +781,18 @@ namespace CytaLor.marketApi
 
             GlobalConst.MYORDERLIST myOrderTmp;
 
-            long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(),"바이빗");
+            long serverTimeMs = CommonFunc.MilliSecTime(System.DateTime.Now.ToUniversalTime(),"바이빗");
 
-            string signed = "api_key=" + _bybitApiKey  + "&symbol=BTCUSD" + "&timestamp=" + serverTimeMicro.ToString();
+            string signed = "api_key=" + _bybitApiKey  + "&symbol=BTCUSD" + "&timestamp=" + serverTimeMs.ToString();
             //signature생성            
             string signature = CreateSignature(_bybitApisecuKey, signed);
             if (_IsTestNet == 1)
             {
-                url = "https://api-testnet.bybit.com/v2/private/order/list?api_key=" + _bybitApiKey  + "&sign=" + signature + "&symbol=BTCUSD" + "&timestamp=" + serverTimeMicro.ToString(); ;
+                url = "https://api-testnet.bybit.com/v2/private/order/list?api_key=" + _bybitApiKey  + "&sign=" + signature + "&symbol=BTCUSD" + "&timestamp=" + serverTimeMs.ToString();
             }
             else
             {
-                url = "https://api.bybit.com/v2/private/order/list?api_key=" + _bybitApiKey  + "&sign=" + signature + "&symbol=BTCUSD" + "&timestamp=" + serverTimeMicro.ToString(); ;
+                url = "https://api.bybit.com/v2/private/order/list?api_key=" + _bybitApiKey  + "&sign=" + signature + "&symbol=BTCUSD" + "&timestamp=" + serverTimeMs.ToString();
             }
             WinHttp winHttp = new WinHttp();
             string ret = winHttp.WinHttp_getGET(url);
@@ -818,8 +818,8 @@ namespace CytaLor.marketApi
                 index = rows[i].IndexOf("order_status:");
                 if (index != -1)
                 {
-                    indexWallet = rows[i].IndexOf(",", index + 5);
-                    sTmp = rows[i].Substring(index, indexWallet - index);
+                    indexEnd = rows[i].IndexOf(",", index + 5);
+                    sTmp = rows[i].Substring(index, indexEnd - index);
                     sTmp = sTmp.Replace("order_status:", "");
                     // Only live orders are collected: Created, New and PartiallyFilled. Filled or
                     // cancelled ones are dropped.
@@ -831,29 +831,29 @@ namespace CytaLor.marketApi
                         {
                             // order_id is taken to the closing brace, which assumes it is the last
                             // field of each record.
-                            indexWallet = rows[i].IndexOf("}", index + 5);
-                            sTmp = rows[i].Substring(index, indexWallet - index);
+                            indexEnd = rows[i].IndexOf("}", index + 5);
+                            sTmp = rows[i].Substring(index, indexEnd - index);
                             sTmp = sTmp.Replace("order_id:", "");
                             myOrderTmp.OrderID = sTmp;
 
                             //side
                             index = rows[i].IndexOf("side:");
-                            indexWallet = rows[i].IndexOf(",", index + 3);
-                            sTmp = rows[i].Substring(index, indexWallet - index);
+                            indexEnd = rows[i].IndexOf(",", index + 3);
+                            sTmp = rows[i].Substring(index, indexEnd - index);
                             sTmp = sTmp.Replace("side:", "");
                             myOrderTmp.OrderType = sTmp;
 
                             //qty
                             index = rows[i].IndexOf("qty:");
-                            indexWallet = rows[i].IndexOf(",", index + 3);
-                            sTmp = rows[i].Substring(index, indexWallet - index);
+                            indexEnd = rows[i].IndexOf(",", index + 3);
+                            sTmp = rows[i].Substring(index, indexEnd - index);
                             sTmp = sTmp.Replace("qty:", "");
                             myOrderTmp.OrderQty = double.Parse(sTmp);
 
                             //Price
                             index = rows[i].IndexOf("price:");
-                            indexWallet = rows[i].IndexOf(",", index + 3);
-                            sTmp = rows[i].Substring(index, indexWallet - index);
+                            indexEnd = rows[i].IndexOf(",", index + 3);
+                            sTmp = rows[i].Substring(index, indexEnd - index);
                             sTmp = sTmp.Replace("price:", "");
                             myOrderTmp.OrderPrice = double.Parse(sTmp);
 
@@ -877,7 +877,7 @@ namespace CytaLor.marketApi
         //stop 주문 조회
         public static bool getStopOrders(ref List<GlobalConst.MYORDERLIST> outList)
         {
-            int index, indexWallet;
+            int index, indexEnd;
             string url = "";
             string sTmp = "";
             bool bRet = false;
@@ -885,19 +885,19 @@ namespace CytaLor.marketApi
             if (_bybitApiKey == "" || _bybitApisecuKey == "") { return bRet; }
 
             GlobalConst.MYORDERLIST myOrderTmp;
-            long serverTimeMicro = CommonFunc.MicroSecTime(System.DateTime.Now.ToUniversalTime(),"바이빗");
+            long serverTimeMs = CommonFunc.MilliSecTime(System.DateTime.Now.ToUniversalTime(),"바이빗");
             // The filter signs only Untriggered stop orders and no symbol, so every untriggered
             // stop order under this key is returned.
-            string signed = "api_key=" + _bybitApiKey  + "&stop_order_status=Untriggered" + "&timestamp=" + serverTimeMicro.ToString();
+            string signed = "api_key=" + _bybitApiKey  + "&stop_order_status=Untriggered" + "&timestamp=" + serverTimeMs.ToString();
             //signature생성            
             string signature = CreateSignature(_bybitApisecuKey, signed);
             if (_IsTestNet == 1)
             {
-                url = "https://api-testnet.bybit.com/v2/private/stop-order/list?api_key=" + _bybitApiKey  + "&sign=" + signature + "&stop_order_status=Untriggered" + "&timestamp=" + serverTimeMicro.ToString(); ;
+                url = "https://api-testnet.bybit.com/v2/private/stop-order/list?api_key=" + _bybitApiKey  + "&sign=" + signature + "&stop_order_status=Untriggered" + "&timestamp=" + serverTimeMs.ToString();
             }
             else
             {
-                url = "https://api.bybit.com/v2/private/stop-order/list?api_key=" + _bybitApiKey  + "&sign=" + signature + "&stop_order_status=Untriggered" + "&timestamp=" + serverTimeMicro.ToString(); ;
+                url = "https://api.bybit.com/v2/private/stop-order/list?api_key=" + _bybitApiKey  + "&sign=" + signature + "&stop_order_status=Untriggered" + "&timestamp=" + serverTimeMs.ToString();
             }
             WinHttp winHttp = new WinHttp();
             string ret = winHttp.WinHttp_getGET(url);
@@ -921,36 +921,36 @@ namespace CytaLor.marketApi
                 index = rows[i].IndexOf("order_id:");
                 if (index != -1)
                 {
-                    indexWallet = rows[i].IndexOf("}", index + 5);
-                    sTmp = rows[i].Substring(index, indexWallet - index);
+                    indexEnd = rows[i].IndexOf("}", index + 5);
+                    sTmp = rows[i].Substring(index, indexEnd - index);
                     sTmp = sTmp.Replace("order_id:", "");
                     myOrderTmp.OrderID = sTmp;
 
                     //side
                     index = rows[i].IndexOf("side:");
-                    indexWallet = rows[i].IndexOf(",", index + 3);
-                    sTmp = rows[i].Substring(index, indexWallet - index);
+                    indexEnd = rows[i].IndexOf(",", index + 3);
+                    sTmp = rows[i].Substring(index, indexEnd - index);
                     sTmp = sTmp.Replace("side:", "");
                     myOrderTmp.OrderType = sTmp;
 
                     //qty
                     index = rows[i].IndexOf("qty:");
-                    indexWallet = rows[i].IndexOf(",", index + 3);
-                    sTmp = rows[i].Substring(index, indexWallet - index);
+                    indexEnd = rows[i].IndexOf(",", index + 3);
+                    sTmp = rows[i].Substring(index, indexEnd - index);
                     sTmp = sTmp.Replace("qty:", "");
                     myOrderTmp.OrderQty = double.Parse(sTmp);
 
                     //Price
                     index = rows[i].IndexOf("price:");
-                    indexWallet = rows[i].IndexOf(",", index + 3);
-                    sTmp = rows[i].Substring(index, indexWallet - index);
+                    indexEnd = rows[i].IndexOf(",", index + 3);
+                    sTmp = rows[i].Substring(index, indexEnd - index);
                     sTmp = sTmp.Replace("price:", "");
                     myOrderTmp.OrderPrice = double.Parse(sTmp);
 
                     //stopPx
                     index = rows[i].IndexOf("stop_px:");
-                    indexWallet = rows[i].IndexOf(",", index + 3);
-                    sTmp = rows[i].Substring(index, indexWallet - index);
+                    indexEnd = rows[i].IndexOf(",", index + 3);
+                    sTmp = rows[i].Substring(index, indexEnd - index);
                     sTmp = sTmp.Replace("stop_px:", "");
                     myOrderTmp.stopPx = double.Parse(sTmp);
 
