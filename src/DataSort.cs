@@ -18,7 +18,6 @@ namespace CytaLor
         public int InputDataTable(string InTradeShop, string InData, ref DataTable OutDt1)
         {
             int ReValue = 0;
-            JArray jsonData = new JArray();
             DateTime tempTime;
             string tempData;
 
@@ -76,11 +75,7 @@ namespace CytaLor
                     tempHPrice = double.Parse(tempHData[ii]);
                     tempLPrice = double.Parse(tempLData[ii]);
 
-                    double[] tempArr = { tempOPrice, tempCPrice, tempHPrice, tempLPrice };
-                    // The return values of these two calls are not used. The row keeps the
-                    // original price strings, not the parsed doubles.
-                    Calc.getMin(tempArr);
-                    Calc.getMax(tempArr);
+                    // The row keeps the original price strings, not the parsed doubles.
                     OutDt1.Rows.Add(tempTime, tempOData[ii], tempCData[ii], tempHData[ii], tempLData[ii]);
                    
                 }
@@ -233,9 +228,8 @@ namespace CytaLor
             TmpDt.Columns.Add("highPrice");
             TmpDt.Columns.Add("lowPrice");
 
-            // With type 0 the group key is the minute, with type 1 it is the hour. The inline
-            // labels call these seconds and hours.
-            int ChkDateType = 0;    //0:초단위 // 1:시간단위
+            // With type 0 the group key is the minute, with type 1 it is the hour.
+            int ChkDateType = 0;    //0:분단위 // 1:시간단위
             int ChkDataTime = 0;
             int DiviData = 0;
             int FirstDiviData = 0;
@@ -271,7 +265,7 @@ namespace CytaLor
             for (int ii = 0; ii < InDt.Rows.Count; ii++)
             {
                 tmpDate = DateTime.Parse(InDt.Rows[ii][0].ToString());
-                if (ChkDateType == 0)//초단위
+                if (ChkDateType == 0)//분단위
                 {
                     // With 30Min, rows at minutes 0 and 30 give 0 and start a new candle. Rows at
                     // 7 or 45 give 7 and 15 and join the open group.
@@ -286,7 +280,7 @@ namespace CytaLor
                     FirstDiviData = DiviData;
                 }
 
-                if (ChkDateType == 0)//초단위
+                if (ChkDateType == 0)//분단위
                 {
                     if (DiviData != 0)
                     {
@@ -391,7 +385,7 @@ namespace CytaLor
             TmpDt.Columns.Add("highPrice");
             TmpDt.Columns.Add("lowPrice");
 
-            int ChkDateType = 0;    //0:초단위 // 1:시간단위
+            int ChkDateType = 0;    //0:분단위 // 1:시간단위
             int ChkDataTime = 0;
             int DiviData = 0;
             int FirstDiviData = 0;
@@ -407,7 +401,7 @@ namespace CytaLor
             for (int ii = 0; ii < InDt.Rows.Count; ii++)
             {
                 tmpDate = DateTime.Parse(InDt.Rows[ii][0].ToString());
-                if (ChkDateType == 0)//초단위
+                if (ChkDateType == 0)//분단위
                 {
                     DiviData = tmpDate.Minute % ChkDataTime;
                 }
@@ -420,7 +414,7 @@ namespace CytaLor
                     FirstDiviData = DiviData;
                 }
 
-                if (ChkDateType == 0)//초단위
+                if (ChkDateType == 0)//분단위
                 {
                     if (DiviData != 0)
                     {
@@ -547,15 +541,12 @@ namespace CytaLor
         //ATR Column 값 설정 하기
         public int SetAtrValue(ref DataTable Indt, int TimePeriod)
         {
-            int ReValue = 0;
-
             // 돌리는 데이터 최소개수 이하 일 때는 그냥 빠져나간다.
             if (Indt.Rows.Count < (TimePeriod + 1))
             {
                 return 0;
             }
 
-            int tmpIndex = 0;
             int nbElement = -1;
             int begIdx = -1;
 
@@ -568,20 +559,19 @@ namespace CytaLor
             double[] low = new double[Indt.Rows.Count];
             double[] close = new double[Indt.Rows.Count];
 
-            int ChangeTime = CommonFunc.DataTableColumnIndex(Indt, "highPrice");
-            int ChangeTime1 = CommonFunc.DataTableColumnIndex(Indt, "lowPrice");
-            int ChangeTime2 = CommonFunc.DataTableColumnIndex(Indt, "closePrice");
+            int highIndex = CommonFunc.DataTableColumnIndex(Indt, "highPrice");
+            int lowIndex = CommonFunc.DataTableColumnIndex(Indt, "lowPrice");
+            int closeIndex = CommonFunc.DataTableColumnIndex(Indt, "closePrice");
 
 
             for (int ii = 0; ii < Indt.Rows.Count; ii++)
             {
-                high[tmpIndex] = double.Parse(Indt.Rows[ii][ChangeTime].ToString());
-                low[tmpIndex] = double.Parse(Indt.Rows[ii][ChangeTime1].ToString());
-                close[tmpIndex] = double.Parse(Indt.Rows[ii][ChangeTime2].ToString());
-                tmpIndex++;
+                high[ii] = double.Parse(Indt.Rows[ii][highIndex].ToString());
+                low[ii] = double.Parse(Indt.Rows[ii][lowIndex].ToString());
+                close[ii] = double.Parse(Indt.Rows[ii][closeIndex].ToString());
             }
 
-            var lookback = TicTacTec.TA.Library.Core.Atr(0, high.Length - 1, high, low, close, TimePeriod, out begIdx, out nbElement, lastOutAtr);
+            TicTacTec.TA.Library.Core.Atr(0, high.Length - 1, high, low, close, TimePeriod, out begIdx, out nbElement, lastOutAtr);
 
             // Output item k belongs to row k+TimePeriod. Rows before TimePeriod keep the "0" set
             // by InpuAtrData.
@@ -590,50 +580,42 @@ namespace CytaLor
                 Indt.Rows[ii][5] = Math.Round(lastOutAtr[ii - TimePeriod], 2);
             }
 
-            ReValue = 1;
-
-            return ReValue;
+            return 1;
         }
 
         //시메오신호선 값 계산 이동평균
         public static int SetSmaValue(ref DataTable Indt, int TimePeriod)
         {
-            int ReValue = 0;
-
             // 돌리는 데이터 최소개수 이하 일 때는 그냥 빠져나간다.
             if (Indt.Rows.Count < (TimePeriod + 1))
             {
                 return 0;
             }
 
-            int tmpIndex = 0;
             int nbElement = -1;
             int begIdx = -1;
 
-            double[] lastOutAtr = new double[Indt.Rows.Count - (TimePeriod - 1)];
+            double[] outSma = new double[Indt.Rows.Count - (TimePeriod - 1)];
 
-            double[] high = new double[Indt.Rows.Count];
+            double[] wt1 = new double[Indt.Rows.Count];
 
-            int ChangeTime = CommonFunc.DataTableColumnIndex(Indt, "wt1");
+            int wt1Index = CommonFunc.DataTableColumnIndex(Indt, "wt1");
 
             for (int ii = 0; ii < Indt.Rows.Count; ii++)
             {
-                high[tmpIndex] = double.Parse(Indt.Rows[ii][ChangeTime].ToString());
-                tmpIndex++;
+                wt1[ii] = double.Parse(Indt.Rows[ii][wt1Index].ToString());
             }
 
             // TA-Lib SMA starts at index TimePeriod-1 (begIdx), so output item k belongs to row
             // k+begIdx, the last row of the window it covers.
-            var lookback = TicTacTec.TA.Library.Core.Sma(0, high.Length - 1, high, TimePeriod, out begIdx, out nbElement, lastOutAtr);
+            TicTacTec.TA.Library.Core.Sma(0, wt1.Length - 1, wt1, TimePeriod, out begIdx, out nbElement, outSma);
 
             for (int ii = begIdx; ii < Indt.Rows.Count; ii++)
             {
-                Indt.Rows[ii][12] = Math.Round(lastOutAtr[ii - begIdx], 2);
+                Indt.Rows[ii][(int)indicator.TYPE.wt2] = Math.Round(outSma[ii - begIdx], 2);
             }
 
-            ReValue = 1;
-
-            return ReValue;
+            return 1;
         }
 
 
