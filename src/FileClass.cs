@@ -15,12 +15,10 @@ namespace CytaLor
         /// </summary>
         public static int SaveLastBatingFile(string InData)
         {
-            string data;
-            StreamWriter SaveFileName = new StreamWriter("LastBating.txt", false, Encoding.Unicode);
+            StreamWriter writer = new StreamWriter("LastBating.txt", false, Encoding.Unicode);
 
-            data=InData;
-            SaveFileName.WriteLine(data);
-            SaveFileName.Close();
+            writer.WriteLine(InData);
+            writer.Close();
 
             return 0;
         }
@@ -40,15 +38,15 @@ namespace CytaLor
                 return "";
             }
 
-            StreamReader testFile = new StreamReader(path);
+            StreamReader reader = new StreamReader(path);
 
 
 
-            while (testFile.Peek() >= 0)
+            while (reader.Peek() >= 0)
             {
-                ReValue = testFile.ReadLine();
+                ReValue = reader.ReadLine();
             }
-            testFile.Close();
+            reader.Close();
             
             return ReValue;
         }
@@ -60,7 +58,7 @@ namespace CytaLor
         /// </summary>
         public static int SaveLogFile(string InLog)
         {
-            StreamWriter SaveFileName;
+            StreamWriter writer;
 
                 string tmp = System.DateTime.Now.ToString();
                 tmp = tmp.Replace(":", "");
@@ -73,15 +71,15 @@ namespace CytaLor
                 // below.
                 string path = System.IO.Path.Combine(desktop, "CytaLor_(" + tmp + ").csv");
 
-                SaveFileName = new StreamWriter(path + ".txt", true, Encoding.Unicode);
+                writer = new StreamWriter(path + ".txt", true, Encoding.Unicode);
             
 
-            SaveFileName.WriteLine(System.DateTime.Now.ToString());
-            SaveFileName.WriteLine(InLog);
+            writer.WriteLine(System.DateTime.Now.ToString());
+            writer.WriteLine(InLog);
             // This writes a lone CR followed by the newline, which leaves a blank separator line
             // between entries.
-            SaveFileName.WriteLine("\r");
-            SaveFileName.Close();
+            writer.WriteLine("\r");
+            writer.Close();
             return 0;
         }
 
@@ -107,15 +105,15 @@ namespace CytaLor
 
             // The file is opened only after the null check, so a null table never leaves an empty
             // file behind.
-            StreamWriter SaveFileName = new StreamWriter(path, false, Encoding.Unicode);
+            StreamWriter writer = new StreamWriter(path, false, Encoding.Unicode);
 
             if (Language == 0)
             { 
-                SaveFileName.WriteLine("로그\t시간");
+                writer.WriteLine("로그\t시간");
             }
             else
             { 
-                SaveFileName.WriteLine("Log\tTime");
+                writer.WriteLine("Log\tTime");
             }
             string tmpStr;
 
@@ -124,10 +122,10 @@ namespace CytaLor
                 tmpStr = indt.Rows[ii][0].ToString() + "\t";
                 tmpStr = tmpStr + indt.Rows[ii][1].ToString() + "\t";
 
-                SaveFileName.WriteLine(tmpStr);
+                writer.WriteLine(tmpStr);
             }
 
-            SaveFileName.Close();
+            writer.Close();
         }
 
         /// <summary>
@@ -150,44 +148,44 @@ namespace CytaLor
                 return;
             }
 
-            StreamWriter SaveFileName = new StreamWriter(path, false, Encoding.Unicode);
-            SaveFileName.WriteLine("");
-            SaveFileName.WriteLine("");
+            StreamWriter writer = new StreamWriter(path, false, Encoding.Unicode);
+            writer.WriteLine("");
+            writer.WriteLine("");
             if (Language == 0)
             {
-                SaveFileName.WriteLine("\t설정값");
+                writer.WriteLine("\t설정값");
             }
             else
             {
-                SaveFileName.WriteLine("\tSetting value");
+                writer.WriteLine("\tSetting value");
             }
-            string[] tepp = Regex.Split(UserSetting, "\r\n");
-            for (int ii = 0; ii < tepp.Length; ii++)
+            string[] settingLines = Regex.Split(UserSetting, "\r\n");
+            for (int ii = 0; ii < settingLines.Length; ii++)
             {
-                SaveFileName.WriteLine(tepp[ii]);
+                writer.WriteLine(settingLines[ii]);
             }
             
-            SaveFileName.WriteLine("");
+            writer.WriteLine("");
 
             if (Language == 0)
             {
-                SaveFileName.WriteLine("\t" + "수익률" + "\t" + TotalGain + "\t" + "승패" + "\t" + WinLose + "\t" + "승률" + "\t" + WinRate);
-                SaveFileName.WriteLine("\t" + "시작잔고" + "\t" + startMoney + "\t" + "현재잔고" + "\t" + finalMoney);
+                writer.WriteLine("\t" + "수익률" + "\t" + TotalGain + "\t" + "승패" + "\t" + WinLose + "\t" + "승률" + "\t" + WinRate);
+                writer.WriteLine("\t" + "시작잔고" + "\t" + startMoney + "\t" + "현재잔고" + "\t" + finalMoney);
             }
             else
             {
-                SaveFileName.WriteLine("\t" + "Rate of return" + "\t" + TotalGain + "\t" + "WinLose" + "\t" + WinLose + "\t" + "Winning rate" + "\t" + WinRate);
-                SaveFileName.WriteLine("\t" + "Starting balance" + "\t" + startMoney + "\t" + "Current balance" + "\t" + finalMoney);
+                writer.WriteLine("\t" + "Rate of return" + "\t" + TotalGain + "\t" + "WinLose" + "\t" + WinLose + "\t" + "Winning rate" + "\t" + WinRate);
+                writer.WriteLine("\t" + "Starting balance" + "\t" + startMoney + "\t" + "Current balance" + "\t" + finalMoney);
             }
-            SaveFileName.WriteLine("");
+            writer.WriteLine("");
 
             if (Language == 0)
             {
-                SaveFileName.WriteLine("종목\t포지션\t진입수량\t진입가격\t실현손익\t잔고\t레버리지\t거래시간");
+                writer.WriteLine("종목\t포지션\t진입수량\t진입가격\t실현손익\t잔고\t레버리지\t거래시간");
             }
             else
             {
-                SaveFileName.WriteLine("Coin\tPosition\tQuantity\tPrice\tPL\tBalance\tLeverage\tTime");
+                writer.WriteLine("Coin\tPosition\tQuantity\tPrice\tPL\tBalance\tLeverage\tTime");
             }
             string tmpStr;
 
@@ -201,10 +199,10 @@ namespace CytaLor
                 tmpStr = tmpStr + indt.Rows[ii][5].ToString() + "\t";
                 tmpStr = tmpStr + indt.Rows[ii][6].ToString() + "\t";
                 tmpStr = tmpStr + indt.Rows[ii][7].ToString();
-                SaveFileName.WriteLine(tmpStr);
+                writer.WriteLine(tmpStr);
             }
 
-            SaveFileName.Close();
+            writer.Close();
         }
         /// <summary>
         /// 세팅파일 숨기기
