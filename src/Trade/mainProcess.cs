@@ -51,7 +51,7 @@ namespace CytaLor.Trade
             startDt = CommonFunc.getStartEndDate(0, inTimeType, inIndiLenght, System.DateTime.Now, System.DateTime.Now);
             endDt = System.DateTime.Now;
 
-            if (stgType == 0) //stocastic
+            if (stgType == 0) //superTrend
             {
                 nRes = _frm.StProcess(0, startDt, endDt, startDt, ref outDt, ref outDtLow);
             }
@@ -169,7 +169,6 @@ namespace CytaLor.Trade
             System.DateTime startDt, endDt;
             int nRes = 0;
             int signal = 0;
-            int nResError = 0;
             System.Data.DataTable outDt = null;
             System.Data.DataTable outDtLow = null;
             System.Data.DataTable outDtOsci = null;
@@ -193,7 +192,7 @@ namespace CytaLor.Trade
             startDt = CommonFunc.getStartEndDate(0, inTimeType, inIndiLenght, System.DateTime.Now, System.DateTime.Now);
             endDt = System.DateTime.Now;
 
-            if (stgType == 0) //stocastic
+            if (stgType == 0) //superTrend
             {
                 nRes = _frm.StProcess(0, startDt, endDt, startDt, ref outDt, ref outDtLow);
             }
@@ -248,7 +247,7 @@ namespace CytaLor.Trade
             {
                 bmApiControll bkApi = new bmApiControll();
                 CommonFunc.Delay(500);
-                nResError = bkApi.GetMyPosition();
+                bkApi.GetMyPosition();
                 CommonFunc.Delay(500);
                 btcBalance = bkApi.GetMyWalletBM();
             }
@@ -256,10 +255,10 @@ namespace CytaLor.Trade
             {
                 bybitApi.getPosition();
                 CommonFunc.Delay(500);
-                string bquery = "";
-                string aquery = "";
-                bybitApi.getWallet(ref bquery,ref aquery);
-                btcBalance = double.Parse(bquery);
+                string ableBalance = "";
+                string totalBalance = "";
+                bybitApi.getWallet(ref ableBalance,ref totalBalance);
+                btcBalance = double.Parse(ableBalance);
             }
             else if (tMarketType == GlobalConst._Market_Upbit)////Upbit
             {
@@ -346,7 +345,7 @@ namespace CytaLor.Trade
 
             if (_frm.radMarket3.Checked)
             {
-                _frm.SendMessageTg(_frm.txtTgBotname.Text, Str.mainProcessError3 + "-(" + string.Format("{0:#,##0}", Convert.ToDouble(btcBalance)) + Str.KRW + ")");
+                _frm.SendMessageTg(_frm.txtTgBotname.Text, Str.mainProcessError3 + "-(" + string.Format("{0:#,##0}", btcBalance) + Str.KRW + ")");
             }
             else
             {
@@ -366,8 +365,8 @@ namespace CytaLor.Trade
             }
             else if (_frm.radMarket3.Checked)//upbit
             {
-                BatingUP bBy = new BatingUP(signal);
-                nRes = bBy.SetBating((int)doubleOrderQty, 5, ref responseStr);
+                BatingUP bUp = new BatingUP(signal);
+                nRes = bUp.SetBating((int)doubleOrderQty, 5, ref responseStr);
             }
 
             if (nRes == 0)
@@ -753,7 +752,7 @@ namespace CytaLor.Trade
         }
 
         /// <summary>
-        /// Returns 1 for buy, −1 for sell, 0 for none. Stochastic reads the result from the
+        /// Returns 1 for buy, −1 for sell, 0 for none. SuperTrend reads the result from the
         /// second-to-last row. WT requires wt1 to cross above wt2 after the third-to-last row and
         /// stay above through the last two rows, or the reverse for a sell. The signal time comes
         /// from column 0 of the last row and is only set when a WT signal fires. Tables with fewer
@@ -779,7 +778,7 @@ namespace CytaLor.Trade
             {
                 return nRes;
             }
-            //Sto
+            //superTrend
             if (stgType == 0)
             {
                 nRes = int.Parse(dt.Rows[dt.Rows.Count - 2][indx].ToString());
