@@ -26,7 +26,7 @@ namespace CytaLor.Trade
             String resultLog = "";
 
             // A zero value returns 0 before any order and leaves errorLog as passed.
-            if (InpValue == 0 || InpValue == 0)
+            if (InpValue == 0)
             {
                 return iRtnValue;
             }
@@ -112,7 +112,7 @@ namespace CytaLor.Trade
 
 
 
-            if (InpValue == 0 || InpValue == 0)
+            if (InpValue == 0)
             {
                 return iRtnValue;
             }
