@@ -282,7 +282,7 @@ namespace CytaLor.backTest
                 }
                 else
                 {
-                    nowtime = g_nowDate.AddHours((double)addTime);
+                    nowtime = g_nowDate.AddHours(addTime);
                     nowPrice = getPriceFromLowtable(1, "openPrice", nowtime).ToString();
                 }
                 // The price comes back as 0 when no candle matches that time. Without this check,
@@ -357,7 +357,7 @@ namespace CytaLor.backTest
                 }
                 else
                 {
-                    nowtime = g_nowDate.AddHours((double)addTime);
+                    nowtime = g_nowDate.AddHours(addTime);
                     nowPrice = getPriceFromLowtable(1, "openPrice", nowtime).ToString();
                 }
                 // Closing: the fee is charged on the exit notional first, and then the P/L is
@@ -639,7 +639,7 @@ namespace CytaLor.backTest
             }
             else
             {
-                nowtime = g_nowDate.AddHours((double)addTime);
+                nowtime = g_nowDate.AddHours(addTime);
                 nowPrice = getPriceFromLowtable(1, "openPrice", nowtime).ToString();
             }
 

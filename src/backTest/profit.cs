@@ -74,7 +74,7 @@ namespace CytaLor.backTest
                 // by entry price.
                 nrem = position.enterBit * InprofitqtyPer;
                 n = nrem * (pl / 100);
-                n = n + ((double)nprofitqty / position.avgEntryPrice) * 0.00025;
+                n = n + (nprofitqty / position.avgEntryPrice) * 0.00025;
                 position.totalBit = position.totalBit + n;
                 // The balance is truncated toward zero to 4 decimals, so 1.23456 becomes 1.2345.
                 position.totalBit = Math.Truncate(position.totalBit * 10000) / 10000;
@@ -102,7 +102,7 @@ namespace CytaLor.backTest
                 pl = Calc.getlossprofitPer(position.avgEntryPrice - InprofitPrice, position.avgEntryPrice, nprofitqty * -1);
                 nrem = position.enterBit * InprofitqtyPer;
                 n = nrem * (pl / 100);
-                n = n + ((double)nprofitqty / position.avgEntryPrice) * 0.00025;
+                n = n + (nprofitqty / position.avgEntryPrice) * 0.00025;
                 position.totalBit = position.totalBit + n;
                 position.totalBit = Math.Truncate(position.totalBit * 10000) / 10000;
                 position.enterBit = position.enterBit - nrem;
@@ -145,7 +145,7 @@ namespace CytaLor.backTest
                 pl = Calc.getlossprofitPer(price, position.avgEntryPrice, nprofitqty);
                 nrem = position.enterBit * InprofitqtyPer;
                 n = nrem * (pl / 100);
-                n = n + ((double)nprofitqty / position.avgEntryPrice) * 0.00025;
+                n = n + (nprofitqty / position.avgEntryPrice) * 0.00025;
                 position.totalBit = position.totalBit + n;
                 position.totalBit = Math.Truncate(position.totalBit * 10000) / 10000;
                 position.enterBit = position.enterBit - nrem;
@@ -167,7 +167,7 @@ namespace CytaLor.backTest
                 pl = Calc.getlossprofitPer(price, position.avgEntryPrice, nprofitqty * -1);
                 nrem = position.enterBit * InprofitqtyPer;
                 n = nrem * (pl / 100);
-                n = n + ((double)nprofitqty / position.avgEntryPrice) * 0.00025;
+                n = n + (nprofitqty / position.avgEntryPrice) * 0.00025;
                 position.totalBit = position.totalBit + n;
                 position.totalBit = Math.Truncate(position.totalBit * 10000) / 10000;
                 position.enterBit = position.enterBit - nrem;
@@ -243,7 +243,7 @@ namespace CytaLor.backTest
                 pl = Calc.getlossprofitPer(position.avgEntryPrice + InprofitPrice, position.avgEntryPrice, nprofitqty);
                 nrem = position.enterBit * InprofitqtyPer;
                 n = nrem * (pl / 100);
-                n = n + ((double)nprofitqty / position.avgEntryPrice) * 0.00025;
+                n = n + (nprofitqty / position.avgEntryPrice) * 0.00025;
                 position.totalBit = position.totalBit + n;
                 position.totalBit = Math.Truncate(position.totalBit * 10000) / 10000;
                 position.enterBit = position.enterBit - nrem;
@@ -269,7 +269,7 @@ namespace CytaLor.backTest
                 pl = Calc.getlossprofitPer(position.avgEntryPrice - InprofitPrice, position.avgEntryPrice, nprofitqty * -1);
                 nrem = position.enterBit * InprofitqtyPer;
                 n = nrem * (pl / 100);
-                n = n + ((double)nprofitqty / position.avgEntryPrice) * 0.00025;
+                n = n + (nprofitqty / position.avgEntryPrice) * 0.00025;
                 position.totalBit = position.totalBit + n;
                 position.totalBit = Math.Truncate(position.totalBit * 10000) / 10000;
                 position.enterBit = position.enterBit - nrem;
