@@ -48,7 +48,6 @@ namespace CytaLor.indicator
         /// </summary>
         private void setesa(ref DataTable Indt, int n1)
         {
-            int time = 0;
             double temp2 = 0;
             Indt.Columns.Add("esa");
 
@@ -58,8 +57,7 @@ namespace CytaLor.indicator
             int column = CommonFunc.DataTableColumnIndex(Indt, "ap");
             for (int i = 0; i < Indt.Rows.Count; i++)
             {
-                price[time] = double.Parse(Indt.Rows[i][column].ToString());
-                time++;
+                price[i] = double.Parse(Indt.Rows[i][column].ToString());
             }
             var initBuffer = GetEmaCalculate(price, n1);
             for (int i = 0; i < Indt.Rows.Count; i++)
@@ -249,7 +247,7 @@ namespace CytaLor.indicator
             int period = 4;
             var buffer = new double[price.Length];
 
-            var currentEMA = price[0];
+            var currentSma = price[0];
 
             for (var i = 0; i < price.Length; i++)
             {
@@ -260,16 +258,9 @@ namespace CytaLor.indicator
                 
                 else
                 {
-                    // currentEMA is overwritten on the next line, so this NaN check has no effect
-                    // on the result.
-                    if (Double.IsNaN(currentEMA))
-                    {
-                        currentEMA = 0;
-                    }
+                    currentSma = (price[i - 3] + price[i - 2] + price[i - 1] + price[i])/4;
                     
-                    currentEMA = (price[i - 3] + price[i - 2] + price[i - 1] + price[i])/4;
-                    
-                    buffer[i] = currentEMA;
+                    buffer[i] = currentSma;
                 }
             }
 
