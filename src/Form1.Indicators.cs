@@ -28,9 +28,9 @@ namespace CytaLor
             string timeType = comTimeType.Text;
             // The three WaveTrend/oscillator periods come from text boxes through int.Parse, so a
             // blank or non-numeric entry throws before any request is made.
-            int wtP1 = int.Parse(txtOciLen.Text);
-            int wtP2 = int.Parse(txtWTCl.Text);
-            int wtP3 = int.Parse(txtWTAl.Text);
+            int iOciLen = int.Parse(txtOciLen.Text);
+            int iWTCl = int.Parse(txtWTCl.Text);
+            int iWTAl = int.Parse(txtWTAl.Text);
 
             // If no market radio is checked, Market stays empty and the request below runs with an
             // empty market name; this method has no guard for that case.
@@ -291,10 +291,10 @@ namespace CytaLor
             }
 
             CytaLor.indicator.Wt WtYckKwak = new CytaLor.indicator.Wt();
-            WtYckKwak.SetWaveTrend(ref tDt2, wtP2, wtP3);
+            WtYckKwak.SetWaveTrend(ref tDt2, iWTCl, iWTAl);
 
             CytaLor.indicator.ESCGOscillator osc3 = new indicator.ESCGOscillator();
-            osc3.SetOscillator(wtP1, ref tDt3);
+            osc3.SetOscillator(iOciLen, ref tDt3);
 
             // OutOSHLowdata is copied after the oscillator has run, so it carries the oscillator
             // columns.
@@ -349,7 +349,6 @@ namespace CytaLor
 
             string responseData = "";
 
-            DateTime cwt3;
             int ret2 = 0;
 
             // For markets 2 and 3, checking radSignal1 switches the data source to bitmex even
@@ -381,8 +380,6 @@ namespace CytaLor
                 }
             }
 
-            WinHttp WH = new WinHttp();
-
             if (CoinName == "" || timeType == "" || Market == "")
             {
                 return 0;
@@ -390,7 +387,6 @@ namespace CytaLor
 
             // The wait is capped at 60 seconds from now. It also ends when the response arrives or
             // when Timer1RunFlag drops to 0.
-            cwt3 = DateTime.Now;
             DateTime now;
             GlobalConst.g_responseData = "";
             if (GlobalConst.g_responseData == "")
@@ -511,7 +507,6 @@ namespace CytaLor
 
             string responseData = "";
 
-            DateTime cwt3;
             // ret2 becomes 1 only when rows were collected.
             int ret2 = 0;
 
@@ -535,7 +530,6 @@ namespace CytaLor
                 return 0;
             }
 
-            cwt3 = DateTime.Now;
 
             DataSort ds = new DataSort();
             CytaLor.indicator.superTrend ST1 = new CytaLor.indicator.superTrend(int.Parse(txtFactor.Text));

@@ -806,8 +806,6 @@ namespace CytaLor
             }
             
 
-            WinHttp MyWinHttp = new WinHttp();
-
             // The shared response buffer is cleared before the request, so a leftover response
             // from an earlier call cannot be mistaken for this one. The wait loop below treats any
             // non-empty value as the answer.
