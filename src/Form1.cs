@@ -1011,14 +1011,14 @@ namespace CytaLor
             }
 
             // 백테스트 시작/종료 시간 구하기.
-            string pParseTimeVal = comTimeType.Text;
-            System.DateTime pSTime = System.DateTime.Now;
+            string timeType = comTimeType.Text;
+            System.DateTime lastBarTime = System.DateTime.Now;
             // The end date is pushed to 23:59 of that day, so the whole last day is included
             // before the last candle time is found for the timeframe.
             System.DateTime pETime = System.DateTime.Parse(txtETime.Text);
             pETime = pETime.AddHours(23);
 
-            pSTime = backTestControll.getEndCurrentTime(pParseTimeVal, pETime.AddMinutes(59));
+            lastBarTime = backTestControll.getEndCurrentTime(timeType, pETime.AddMinutes(59));
 
             // 백테스트 전략 지정.
             if (radioStrategy1.Checked == true)
@@ -1043,7 +1043,7 @@ namespace CytaLor
                 // 진입주문 완료되면 1을 돌려준다.
                 i = g_bt.EnterProcess(setStrategyType, // 전략 번호
                                                System.DateTime.Parse(txtSTime.Text), // 백테스트 시작일
-                                               pSTime,
+                                               lastBarTime,
                                                comTimeType.Text,        // 타임프레임.
                                                int.Parse(txtPd.Text),   // pd 구하기.
                                                setEType                 // EntreTime Type
@@ -1053,7 +1053,7 @@ namespace CytaLor
             {
                 i = g_bt.noEnterProcess(setStrategyType, // 전략 번호
                                                System.DateTime.Parse(txtSTime.Text), // 백테스트 시작일
-                                               pSTime,  // 백테스트 종료일.
+                                               lastBarTime,  // 백테스트 종료일.
                                                comTimeType.Text,        // 타임프레임.
                                                int.Parse(txtPd.Text),   // pd 구하기.
                                                setEType                 // EntreTime Type
@@ -1088,7 +1088,7 @@ namespace CytaLor
             }
 
             // 백테스트 종료조건 확인.
-            i = System.DateTime.Compare(backTestControll.getStartCurrentTime(), pSTime);
+            i = System.DateTime.Compare(backTestControll.getStartCurrentTime(), lastBarTime);
 
             // 1: 종료일 이후이거나, 0: 동일 둘다 종료처리.
             if (i >= 0)
