@@ -1077,7 +1077,7 @@ namespace CytaLor
             timer2.Enabled = false;
             button2.Text = Str.BTStart;
             button12.Text = Str.BTPause;
-            button2.BackColor = Color.Gainsboro; ;
+            button2.BackColor = Color.Gainsboro;
             button12.Enabled = false;
             backTestPause = false;
             comLanguage.Enabled = true;
@@ -1090,9 +1090,7 @@ namespace CytaLor
             // and in the same string form.
             marketApi.bmApiControll b1 = new marketApi.bmApiControll();
 
-            int Ftncheck = b1.GetMyPosition();
-
-            if (Ftncheck == 0)
+            if (b1.GetMyPosition() == 0)
             {
                 return -1;
             }
@@ -1152,8 +1150,6 @@ namespace CytaLor
                 listView2.Items[0].SubItems[2].Text = "-";
                 listView2.Items[0].SubItems[3].Text = "0";
             }
-            // The result of this expression is discarded, so it has no effect.
-            GlobalConst.g_Position.currentQty.ToString().Replace("-", "");
             // When no margin is entered the quantity text is "0", so an InQty of "0" returns 0.
             if (listView2.Items[0].SubItems[3].Text != InQty)
             {
