@@ -147,7 +147,7 @@ namespace CytaLor.Trade
             string responseStr = "";
             string CleaSide = "";
             int OrderQty = 0;
-            double OrderQty2 = 0d;
+            double OrderVolume = 0d;
             bool bResult = false;
 
             if (SignalDirection == 0) //위치없는상태
@@ -162,7 +162,7 @@ namespace CytaLor.Trade
             // Upbit trades fractional coin volumes, so it keeps the double. The derivatives
             // markets use whole contracts, so a quantity like 12.7 becomes 12.
             if (_market == GlobalConst._Market_Upbit)
-                OrderQty2 = Math.Abs(GlobalConst.g_Position.currentQty);
+                OrderVolume = Math.Abs(GlobalConst.g_Position.currentQty);
             else
                 OrderQty = (int)Math.Abs(GlobalConst.g_Position.currentQty);
 
@@ -229,7 +229,7 @@ namespace CytaLor.Trade
                 {
                     // Upbit is spot only, so closing is always a market sell of the full held
                     // volume, whatever CleaSide says.
-                    bResult = upbitApi.Http_orderUpbit("판매", "market", OrderQty2, 0, ref responseStr);
+                    bResult = upbitApi.Http_orderUpbit("판매", "market", OrderVolume, 0, ref responseStr);
                     if (bResult)
                         break;
 
